@@ -1,0 +1,19 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+
+namespace Aura.Database.Context.Invoicing;
+
+/// <summary>
+/// Petty cash paid out during the cash-up period.
+/// </summary>
+public class CashupDataPettyCashExpense
+{
+
+    public long Id { get; set; }
+    public long CashupDataId { get; set; }
+    public string UniqueId { get; set; } = null!;
+    public string Description { get; set; } = null!;
+    public DateTime Date { get; set; }
+    public decimal Amount { get; set; }
+    public virtual CashupDatum CashupData { get; set; } = null!;
+}

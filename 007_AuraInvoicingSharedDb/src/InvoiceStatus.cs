@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Aura.Invoicing.Shared.Db;
+
+/// <summary>
+/// Lookup row; every invoice must reference one through InvoiceStatusId.
+/// </summary>
+public class InvoiceStatus
+{
+    public int Id { get; set; }
+
+    public string Name { get; set; } = null!;
+
+    public virtual ICollection<Invoice> Invoices { get; set; } = new List<Invoice>();
+}

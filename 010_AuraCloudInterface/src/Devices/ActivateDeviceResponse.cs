@@ -1,0 +1,6 @@
+namespace AuraCloudInterface.Devices;
+
+/// <summary>
+/// ActivateDeviceResponse
+/// </summary>
+public class ActivateDeviceResponse { }

@@ -1,0 +1,12 @@
+namespace AuraCloudInterface.Devices;
+
+/// <summary>
+/// ListPrintersResponse
+/// </summary>
+public class ListPrintersResponse
+{
+    /// <summary>
+    /// Printers
+    /// </summary>
+    public IEnumerable<PrinterSummary> Printers { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace AuraCloudInterface.Discounts;
+
+/// <summary>
+/// UpdateDiscountResponse
+/// </summary>
+public class UpdateDiscountResponse
+{
+}

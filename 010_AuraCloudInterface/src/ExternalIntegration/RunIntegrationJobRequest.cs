@@ -1,0 +1,6 @@
+namespace AuraCloudInterface.ExternalIntegration;
+
+/// <summary>
+/// RunIntegrationJobRequest
+/// </summary>
+public class RunIntegrationJobRequest { }

@@ -1,0 +1,5 @@
+namespace AuraCloudInterface.Payments;
+
+public class EditPaymentMethodForStoreResponse
+{
+}

@@ -1,0 +1,12 @@
+namespace AuraCloudInterface.Stock.Processed
+{
+    /// <summary>
+    /// Starting at 1 leaves 0 unnamed, so an unset value matches no member.
+    /// </summary>
+    public enum ProcessedStockSource 
+    {
+        Manual = 1,
+        Batch,
+        Recipe
+    }
+}
