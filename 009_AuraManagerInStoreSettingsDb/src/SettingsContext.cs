@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Aura.Common.Database;
-using Aura.Common.Database.Extensions;
+using Aura.Database.Common.Extensions;
 using IntegrationInterface.Payments;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

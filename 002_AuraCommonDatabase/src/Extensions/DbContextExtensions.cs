@@ -8,6 +8,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.Logging;
 using Aura.Common.Interfaces;
+using Constants = AuraCloudInterface.Constants;
 
 namespace Aura.Common.Database.Extensions;
 

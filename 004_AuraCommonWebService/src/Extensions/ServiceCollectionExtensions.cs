@@ -64,14 +64,14 @@ public static class ServiceCollectionExtensions
         services.AddSerilog(logger =>
         {
             logger.MinimumLevel.Debug()
-                .MinimumLevel.Override("Microsoft", Serilog.Events.LogEventLevel.Warning)
-                .MinimumLevel.Override("System", Serilog.Events.LogEventLevel.Warning)
-                .MinimumLevel.Override("Quartz", Serilog.Events.LogEventLevel.Information)
+                .MinimumLevel.Override("Microsoft", global::Serilog.Events.LogEventLevel.Warning)
+                .MinimumLevel.Override("System", global::Serilog.Events.LogEventLevel.Warning)
+                .MinimumLevel.Override("Quartz", global::Serilog.Events.LogEventLevel.Information)
                 .Destructure.UsingAttributes()
                 .Enrich.FromLogContext()
                 .Enrich.WithVersionNumber()
                 .Enrich.WithCorrelationIdHeader("x-correlation-id")
-                .Enrich.WithSpan(new Serilog.Enrichers.Span.SpanOptions { LogEventPropertiesNames = new Serilog.Enrichers.Span.SpanLogEventPropertiesNames { SpanId = "span_id", TraceId = "trace_id", ParentId = "parent_id", OperationName = "operation_name" }}) //serilog trace propagation
+                .Enrich.WithSpan(new global::Serilog.Enrichers.Span.SpanOptions { LogEventPropertiesNames = new global::Serilog.Enrichers.Span.SpanLogEventPropertiesNames { SpanId = "span_id", TraceId = "trace_id", ParentId = "parent_id", OperationName = "operation_name" }}) //serilog trace propagation
                 .WriteTo.GrafanaLoki(lokiEndpoint, new List<LokiLabel>
                 {
                     new() { Key = "deployment_environment", Value = grafanaEnvironment },

@@ -1,4 +1,4 @@
-using Aura.Database.Common;
+using Aura.Common.Database;
 using Aura.Database.Common.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Aura.Common.Data.Beans;
 
 namespace IntegrationInterface.FiscalPrinter
 {

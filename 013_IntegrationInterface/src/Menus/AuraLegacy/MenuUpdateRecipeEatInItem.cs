@@ -2,7 +2,7 @@ namespace IntegrationInterface.Menus.AuraLegacy;
 
 using System;
 using System.Xml.Serialization;
-using Aura.Common.Extensions;
+using global::Aura.Common.Extensions;
 
 /// <summary>
 /// Maps one eat-in recipe line. It carries RecipeEatInId instead of the Groupmenuversionid the

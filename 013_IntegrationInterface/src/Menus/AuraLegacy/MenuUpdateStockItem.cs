@@ -2,7 +2,7 @@ namespace IntegrationInterface.Menus.AuraLegacy;
 
 using System;
 using System.Xml.Serialization;
-using Aura.Common.Extensions;
+using global::Aura.Common.Extensions;
 
 /// <summary>
 /// Maps one stock item from a menu update document. Numeric values that may arrive empty are kept
