@@ -1,6 +1,7 @@
 using AuraCloudInterface.Payments;
 using Aura.Common;
 using IntegrationInterface.Payments;
+using Aura.Manager.InStore.PaymentMethods;
 using Aura.Manager.InStore.PaymentMethods.PaymentsDb;
 using Aura.Manager.InStore.SettingsDb;
 using Microsoft.AspNetCore.Http;
@@ -87,6 +88,33 @@ namespace Aura.Manager.Instore.PaymentMethods
             await RequireSyncAsync(transaction);
         }
 
+        /// <summary>
+        /// Marks the payment cancelled, ends its current step and wakes any long poll on it.
+        /// </summary>
+        public virtual async Task CancelPaymentAsync(PaymentTransaction payment)
+        {
+            payment.PaymentStatusId = (int)PaymentStatus.Cancelled;
+            payment.CurrentPaymentTransactionStepId = null;
+            payment.LastUpdatedTimestamp = DateTime.UtcNow;
+            await paymentsDb.SaveChangesAsync();
+            paymentLongPollManager.SetResult(payment.Id, PaymentStatus.Cancelled);
+            await RequireSyncAsync(payment);
+        }
+
+        /// <summary>
+        /// Marks the payment reversed and not settled, and wakes any long poll on it.
+        /// </summary>
+        public virtual async Task ReversePaymentAsync(PaymentTransaction payment)
+        {
+            payment.IsSettled = false;
+            payment.PaymentStatusId = (int)PaymentStatus.Reversed;
+            payment.CurrentPaymentTransactionStepId = null;
+            payment.LastUpdatedTimestamp = DateTime.UtcNow;
+            await paymentsDb.SaveChangesAsync();
+            paymentLongPollManager.SetResult(payment.Id, PaymentStatus.Reversed);
+            await RequireSyncAsync(payment);
+        }
+
         public async Task<PaymentStepStatus> GetPaymentStepStatusAsync(PaymentTransaction payment)
         {
             // The reload overwrites any unsaved changes on the tracked payment with database
@@ -147,7 +175,7 @@ namespace Aura.Manager.Instore.PaymentMethods
         /// Settings are looked up in order: till settings (only when tillId is given), then store,
         /// then brand. The first match wins. Null is returned when none has the key.
         /// </summary>
-        protected async Task<String> GetSettingAsync(String setting, int? tillId)
+        protected async Task<String> GetSettingAsync(String setting, int? tillId = null)
         {
             InStorePaymentConfiguration paymentSettings = await settingsDb.GetPaymentConfigurationAsync(Method);
             if (tillId.HasValue)
@@ -210,7 +238,7 @@ namespace Aura.Manager.Instore.PaymentMethods
                         PaymentMethodStepInputFieldId = workflowField.Id,
                         Value = field.Value
                     });
-                    if (workflowField.InputFieldType.In(InputFieldType.Amount, InputFieldType.PositiveAmount))
+                    if (workflowField.InputFieldType.In(InputFieldType.PaymentAmount, InputFieldType.UnpromptedOutstandingAmount))
                     {
                         // An amount field replaces the requested amount rather than adding to it.
                         // With several amount fields, the last one in the request wins. Parsing
@@ -235,7 +263,7 @@ namespace Aura.Manager.Instore.PaymentMethods
             {
                 payment.PaymentStatusId = (int)PaymentStatus.Failed;
             }
-            else if (payment.PaymentStatusId == (int)PaymentStatus.Created)
+            else if (payment.PaymentStatusId == (int)PaymentStatus.Requested)
             {
                 payment.PaymentStatusId = (int)PaymentStatus.Pending;
             }
@@ -402,6 +430,11 @@ namespace Aura.Manager.Instore.PaymentMethods
             return await GetPaymentStepStatusAsync(payment);
         }
 
+        internal Task<PaymentStepStatus> RecordSuccessfulPaymentEventAsync(PaymentTransaction payment, decimal? amountProcessed, string providerPaymentReference, string receiptData)
+        {
+            return RecordSuccessfulPaymentEventAsync(payment, amountProcessed, null, providerPaymentReference, null, receiptData);
+        }
+
         /// <summary>
         /// Failed events are always recorded, with no duplicate check, and contribute no amount.
         /// The payment itself is failed only when completePayment is true. Otherwise it stays open
@@ -428,6 +461,11 @@ namespace Aura.Manager.Instore.PaymentMethods
             }
 
             return await GetPaymentStepStatusAsync(payment);
+        }
+
+        internal Task<PaymentStepStatus> RecordUnsuccessfulPaymentEventAsync(PaymentTransaction payment, string providerPaymentReference, string receiptData, string errorReason, bool isFatal)
+        {
+            return RecordUnsuccessfulPaymentEventAsync(payment, providerPaymentReference, null, receiptData, errorReason, isFatal);
         }
 
         /// <summary>

@@ -135,7 +135,7 @@ public class PaymentManager
 
         // Bit of a hack but if this is just a query request then skip adding the step and return the
         // result of the query instead
-        if (step.Operation == WorkflowStepOperation.QueryPayment)
+        if (step.Operation == WorkflowStepOperation.QueryStatusOnline)
         {
             return await this.QueryPaymentStatusAsync(user, storeId, requestReference, stepNumber, 100);
         }
@@ -234,7 +234,7 @@ public class PaymentManager
             LastUpdatedTimestamp = DateTime.UtcNow,
             PaymentTransactionReference = Guid.NewGuid().ToString(),
             PaymentMethodId = (int)request.PaymentMethod,
-            PaymentStatusId = (int)PaymentStatus.NotStarted,
+            PaymentStatusId = (int)PaymentStatus.Requested,
             ExtraData = JsonSerializer.Serialize(request),
             RequestReference = requestReference,
             OrderNumber = request.OrderNumber,
@@ -264,7 +264,7 @@ public class PaymentManager
                 PaymentStepStatus = new PaymentStepStatus
                 {
                     NextStep = step.StepNumber,
-                    PaymentStatus = PaymentStatus.NotStarted
+                    PaymentStatus = PaymentStatus.Requested
                 }
             };
 
@@ -284,7 +284,7 @@ public class PaymentManager
                         break;
 
                     // Return when we don't have any more steps or the step status has failed, signalling we can't continue
-                    if (stepStatus.NextStep == null || stepStatus.PaymentStatus != PaymentStatus.Failed)
+                    if (stepStatus.NextStep == null || stepStatus.PaymentStatus == PaymentStatus.Failed)
                         break;
 
                     // If a step is returned, try to find it and continue
@@ -325,7 +325,7 @@ public class PaymentManager
         var transactionList = new List<InvoicePayment>();
         foreach (var transaction in transactions)
         {
-            if (!transaction.IsSettled.HasValue && transaction.PaymentStatusId == (int)PaymentStatus.Authorised)
+            if (!transaction.IsSettled.HasValue && transaction.PaymentStatusId == (int)PaymentStatus.Completed)
             {
                 var method = this.paymentMethodFactory.CreatePaymentMethod(
                     (IntegrationInterface.Payments.PaymentMethod)transaction.PaymentMethodId,
@@ -392,6 +392,12 @@ public class PaymentManager
             throw new ApiException(HttpStatusCode.NotFound);
 
         var paymentStatus = (PaymentStatus)payment.PaymentStatusId;
+        // Only a completed payment has anything to reverse; any other is answered with its status.
+        if (paymentStatus == PaymentStatus.Completed)
+        {
+            await this.paymentMethodFactory.CreatePaymentMethod((PaymentMethod)payment.PaymentMethodId, this.http).ReversePaymentAsync(payment);
+            paymentStatus = PaymentStatus.Reversed;
+        }
 
         return new ReversePaymentTransactionResponse
         {

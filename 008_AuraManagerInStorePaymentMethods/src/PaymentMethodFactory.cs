@@ -37,9 +37,9 @@ public class PaymentMethodFactory
     public BasePaymentMethod CreatePaymentMethod(IntegrationInterface.Payments.PaymentMethod paymentMethod, IHttpContextAccessor http)
     {
         return paymentMethod switch {
-            IntegrationInterface.Payments.PaymentMethod.PesaPalCard => new Aura.Manager.Instore.PaymentMethods.Pesapal_Card.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, backgroundTaskQueue, http),
-            IntegrationInterface.Payments.PaymentMethod.PesaPalMpesa => new Aura.Manager.Instore.PaymentMethods.Pesapal_Mpesa.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, backgroundTaskQueue, http),
-            IntegrationInterface.Payments.PaymentMethod.EFT => new Aura.Manager.Instore.PaymentMethods.EftCorp.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, http, serviceScopeFactory),
+            IntegrationInterface.Payments.PaymentMethod.PesaPal_Card => new Aura.Manager.Instore.PaymentMethods.Pesapal_Card.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, backgroundTaskQueue, http),
+            IntegrationInterface.Payments.PaymentMethod.PesaPal_MPESA => new Aura.Manager.Instore.PaymentMethods.Pesapal_Mpesa.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, backgroundTaskQueue, http),
+            IntegrationInterface.Payments.PaymentMethod.EftCorp => new Aura.Manager.Instore.PaymentMethods.EftCorp.Manager(logger, settingsDb, paymentsDb, paymentLongPollManager, http, serviceScopeFactory),
             _ => throw new NotImplementedException(),
         };
     }

@@ -34,7 +34,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         /// <summary>
         /// Gets the type of the payment method.
         /// </summary>
-        public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.EftCorpPos;
+        public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.EftCorp;
 
         /// <summary>
         /// Can be used to initialize the payment method.
@@ -152,9 +152,9 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         private async Task OnTransactionResponse(eSocketPOSClient client, InterfaceTransaction transaction)
         {
             // A fresh scope is used because this handler runs on the socket client's callback,
-            // outside the request that created the injected context. The created context replaces
-            // the shared paymentsDb field for every later use on this instance.
-            paymentsDb = serviceScopeFactory.CreateScope().ServiceProvider.GetRequiredService<PaymentsContext>();
+            // outside the request that created the injected contexts. The created contexts replace
+            // the shared paymentsDb and settingsDb fields for every later use on this instance.
+            UseNewScope();
 
             // The pinpad transaction id is the payment id offset by 100000; subtracting it
             // recovers the PaymentTransaction key, e.g. "100042" maps to 42. Ids below 100000 are
@@ -260,6 +260,8 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             // Look for our transaction id so we can update the PaymentTransaction.
             if (error.TransactionId > 0 && !string.IsNullOrEmpty(error.TerminalId))
             {
+                UseNewScope();
+
                 // Same offset rule as for transaction responses: the error's id minus 100000 gives
                 // the PaymentTransaction key, and ids below 100000 are kept unchanged.
                 int transactionId = error.TransactionId - 100000;
@@ -307,6 +309,13 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             {
                 client.NotifyTerminalInitialized(admin.TerminalId);
             }
+        }
+
+        private void UseNewScope()
+        {
+            var scope = serviceScopeFactory.CreateScope();
+            paymentsDb = scope.ServiceProvider.GetRequiredService<PaymentsContext>();
+            settingsDb = scope.ServiceProvider.GetRequiredService<SettingsContext>();
         }
 
         /// <summary>
@@ -368,8 +377,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             // Add the step
             var settings = await settingsDb.GetPaymentConfigurationAsync(Method);
 
-            // The new step uses the third configured workflow step, so the configuration must
-            // define at least three steps.
+            // The new step uses configured workflow step 2, so the configuration must define it.
             var newStep = new PaymentTransactionStep
             {
                 PaymentTransactionId = payment.Id,
@@ -401,7 +409,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         protected override async Task<IEnumerable<ReceiptData>> AddReceiptData(PaymentTransaction payment, PaymentStepStatus status)
         {
             // Only add EFT receipt data if our payment is successful.
-            if ((status.PaymentStatus == PaymentStatus.Error) || (status.PaymentStatus == PaymentStatus.Expired))
+            if ((status.PaymentStatus == PaymentStatus.Failed) || (status.PaymentStatus == PaymentStatus.Cancelled))
                 return await base.AddReceiptData(payment, status);
 
             // Get our payment settings

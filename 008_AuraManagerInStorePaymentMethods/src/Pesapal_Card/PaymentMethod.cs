@@ -26,7 +26,7 @@ public class Manager : BasePaymentMethod
         this.backgroundTaskQueue = backgroundTaskQueue;
     }
 
-    public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.PesaPalCard;
+    public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.PesaPal_Card;
 
     /// <summary>
     /// Only steps 1 and 2 are accepted. Step 2 just returns the stored status, and step 1 queues
@@ -118,11 +118,11 @@ public class Manager : BasePaymentMethod
                 {
                     logger.LogInformation("Received response from Pesapal for payment id {paymentId} with reference {paymentReference} at store {storeId} for {amount}. {@paymentResponse}", transaction.Id, transaction.PaymentTransactionReference, transaction.StoreId, transaction.AmountRequested, response);
                     decimal amountReceived = transaction.AmountRequested;
-                    transaction.PaymentStatusId = (int)PaymentStatus.Successful;
+                    transaction.PaymentStatusId = (int)PaymentStatus.Completed;
                     transaction.CurrentPaymentTransactionStepId = null;
                     await db.SaveChangesAsync();
                     await method.RecordSuccessfulPaymentEventAsync(transaction, amountReceived, null, transaction.PaymentMethodTransactionReference, null, JsonSerializer.Serialize(response));
-                    this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Successful);
+                    this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Completed);
                 }
                 else
                 {
@@ -142,47 +142,4 @@ public class Manager : BasePaymentMethod
         // poll or long-poll for the result.
         return await GetPaymentStepStatusAsync(payment);
     }
-}
-
-public class Request
-{
-    public string txntype => "sale";
-    public DateTime timestamp { get; set; }
-    public string reference { get; set; }
-    public Paymentdetails paymentdetails { get; set; }
-    public Posdetails posdetails { get; set; }
-}
-
-public class Paymentdetails
-{
-    public string currency => "KES";
-    public string amount { get; set; }
-    public string taxamount { get; set; }
-}
-
-public class Posdetails
-{
-    public string name => "QUARANO";
-    public Details details { get; set; }
-}
-
-public class Details
-{
-    public string cardpresent => "1";
-    public string sequenceno { get; set; }
-    public string @operator { get; set; }
-    public string siteid { get; set; }
-}
-
-/// <summary>
-/// txntoken and RRN are optional. authcode is used when txntoken is absent.
-/// </summary>
-public class Response
-{
-    public string authcode {get;set;}
-    public string? txntoken {get;set;}
-    public string? RRN {get;set;}
-    public string responsecode {get;set;}
-    public string responsedesc {get;set;}
-    public string responsemsg {get;set;}
 }

@@ -27,7 +27,7 @@ public class Manager : BasePaymentMethod
         this.backgroundTaskQueue = backgroundTaskQueue;
     }
 
-    public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.PesaPalMpesa;
+    public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.PesaPal_MPESA;
 
     protected override async Task<PaymentStepStatus> OnHandlePaymentStepAsync(PayTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId)
     {
@@ -137,11 +137,11 @@ public class Manager : BasePaymentMethod
                 {
                     logger.LogInformation("Received response from Pesapal for payment id {paymentId} with reference {paymentReference} at store {storeId} for {amount}. {@paymentResponse}", transaction.Id, transaction.PaymentTransactionReference, transaction.StoreId, transaction.AmountRequested, response);
                     decimal amountReceived = transaction.AmountRequested;
-                    transaction.PaymentStatusId = (int)PaymentStatus.Successful;
+                    transaction.PaymentStatusId = (int)PaymentStatus.Completed;
                     transaction.CurrentPaymentTransactionStepId = null;
                     await db.SaveChangesAsync();
                     await method.RecordSuccessfulPaymentEventAsync(transaction, amountReceived, null, transaction.PaymentMethodTransactionReference, response.customername, JsonSerializer.Serialize(response));
-                    this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Successful);
+                    this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Completed);
                 }
                 else if (response.responsecode == "33") // request pending
                 {
@@ -226,11 +226,11 @@ public class Manager : BasePaymentMethod
                 {
                     logger.LogInformation("Received response from Pesapal for payment id {paymentId} with reference {paymentReference} at store {storeId} for {amount}. {@paymentResponse}", payment.Id, payment.PaymentTransactionReference, payment.StoreId, payment.AmountRequested, response);
                     decimal amountReceived = payment.AmountRequested;
-                    payment.PaymentStatusId = (int)PaymentStatus.Successful;
+                    payment.PaymentStatusId = (int)PaymentStatus.Completed;
                     payment.CurrentPaymentTransactionStepId = null;
                     await paymentsDb.SaveChangesAsync();
                     await RecordSuccessfulPaymentEventAsync(payment, amountReceived, null, payment.PaymentMethodTransactionReference, response.customername, JsonSerializer.Serialize(response));
-                    this.paymentLongPollManager.SetResult(payment.Id, PaymentStatus.Successful);
+                    this.paymentLongPollManager.SetResult(payment.Id, PaymentStatus.Completed);
                 }
                 else if (response.responsecode == "33") // request pending
                 {

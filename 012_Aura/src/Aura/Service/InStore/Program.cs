@@ -61,9 +61,10 @@ namespace Aura.Service.InStore
             builder.Services.AddSingleton<PaymentLongPollManager>();
 
             // Add services to the container.
-            builder.Services.AddRazorPages();
+            builder.Services.AddRazorPages(options => options.RootDirectory = "/src/Aura/Service/InStore/Pages");
             builder.Services.AddControllers();
             builder.Services.AddHttpContextAccessor();
+            builder.Services.AddCors();
 
             var app = builder.Build();
 

@@ -1,4 +1,3 @@
-using Aura.Manager.InStore.PaymentMethods.Abstractions;
 using Aura.Manager.InStore.SettingsDb;
 using Aura.Service.InStore.Managers;
 using Aura.Service.InStore.Models;

@@ -29,7 +29,7 @@ namespace Aura.Service.InStore.Pages
         public Dictionary<string, string>? Settings { get; set; }
         public IEnumerable<PaymentMethod>? PaymentMethods { get; private set; }
 
-        public async void OnGet()
+        public async Task OnGet()
         {
             StoreId = (await _dbContext.Settings.FindAsync("PrimaryStoreId"))?.Value;
             StoreName = (await _dbContext.Settings.FindAsync("PrimaryStoreName"))?.Value;

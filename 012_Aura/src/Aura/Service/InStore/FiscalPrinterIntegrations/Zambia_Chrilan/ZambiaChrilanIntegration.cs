@@ -77,7 +77,7 @@ public class ZambiaChrilanIntegration(
                 lineTotal = Math.Round(x.TotalIncludingTaxes, 4, MidpointRounding.AwayFromZero),
                 qty = Math.Round(x.Quantity, 4, MidpointRounding.AwayFromZero),
                 newQty = Math.Round(x.Quantity, 4, MidpointRounding.AwayFromZero),
-                discountPercent = Math.Round(x.Discount != null ? (x.Discount.Value * 100) / (x.Discount.Value + x.TotalIncludingTaxes) : 0,  4, MidpointRounding.AwayFromZero),
+                discountPercent = Math.Round(x.Discount > 0 ? (x.Discount.Value * 100) / (x.Discount.Value + x.TotalIncludingTaxes) : 0,  4, MidpointRounding.AwayFromZero),
                 type = x.PluCode == DeliveryChargePlu ? "serviceItem" : "singleItem"
             }).ToArray(),
             autoCreate = true
@@ -93,15 +93,15 @@ public class ZambiaChrilanIntegration(
         (
             "smartinv/invoice/create",
             providerRequest,
-            headers: new Dictionary<string, string> { { "Api-Key", apiKey } },
-            retryOnFail: true
+            null,
+            additionalHeaders: new Dictionary<string, string> { { "Api-Key", apiKey } }
         );
 
-        // A null reply is recorded as RequestFailed with no provider id, and ProviderResponse is
+        // A null reply is recorded as Error with no provider id, and ProviderResponse is
         // left unset.
         if (response == null)
         {
-            await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.RequestFailed, null, "No response to request");
+            await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
             return new CreateInvoiceOnFiscalPrinterResponse
             {
                 MustPrintSlip = true,
@@ -128,7 +128,7 @@ public class ZambiaChrilanIntegration(
             // Prefers the provider's message and falls back to the code when the inner response is
             // missing.
             var errorMessage = response.response?.message ?? "Request failed with response code " + response.code;
-            await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.ResponseError, response.response?.id, errorMessage);
+            await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Rejected, response.response?.id, errorMessage);
             return new CreateInvoiceOnFiscalPrinterResponse
             {
                 MustPrintSlip = true,
@@ -144,7 +144,7 @@ public class ZambiaChrilanIntegration(
         }
 
         // rcptSign is passed to the status update on success.
-        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Success, response.response.rcptSign);
+        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Accepted, response.response.rcptSign);
 
         var referenceFields = new List<ReferenceField>();
         await AddResponseDataAsync(invoice.Id, "Type", "Invoice", referenceFields, "Type");
@@ -221,13 +221,13 @@ public class ZambiaChrilanIntegration(
         (
             "smartinv/invoice/create",
             providerRequest,
-            headers: new Dictionary<string, string> { { "Api-Key", apiKey } },
-            retryOnFail: true
+            null,
+            additionalHeaders: new Dictionary<string, string> { { "Api-Key", apiKey } }
         );
 
         if (response == null)
         {
-            await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.RequestFailed, null, "No response to request");
+            await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
             return new UpdateInvoiceOnFiscalPrinterResponse
             {
                 MustPrintSlip = true,
@@ -250,7 +250,7 @@ public class ZambiaChrilanIntegration(
         if (!response.processed || response.code != "000")
         {
             var errorMessage = response.response?.message ?? "Request failed with response code " + response.code;
-            await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.ResponseError, response.response?.id, errorMessage);
+            await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Rejected, response.response?.id, errorMessage);
             return new UpdateInvoiceOnFiscalPrinterResponse
             {
                 MustPrintSlip = true,
@@ -265,7 +265,7 @@ public class ZambiaChrilanIntegration(
             };
         }
 
-        await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Success, response.response.rcptSign);
+        await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Accepted, response.response.rcptSign);
 
         var referenceFields = new List<ReferenceField>();
         // Response data is filed under the invoice id, not the credit note id, and labelled

@@ -27,7 +27,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
 
     public override FiscalPrinterIntegrationPartner IntegrationPartner {
       get {
-        return FiscalPrinterIntegrationPartner.ZambiaZenriMex;
+        return FiscalPrinterIntegrationPartner.Zambia_ZenriMex;
       }
     }
 
@@ -61,10 +61,10 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       // still leaves the exact payload that was sent on record.
       invoice.ProviderRequest = JsonSerializer.Serialize(invoiceRequest);
       await fiscalPrinterDb.SaveChangesAsync();
-      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoice/onlineordering", invoiceRequest);
+      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoice/onlineordering", invoiceRequest, null);
 
       if (response == null) {
-        // Error marks a request that got no usable reply. Failed, further down, marks one the
+        // Error marks a request that got no usable reply. Rejected, further down, marks one the
         // service answered but rejected. A slip is still printed in both cases, carrying the error
         // text.
         await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
@@ -83,12 +83,12 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       await fiscalPrinterDb.SaveChangesAsync();
 
       // A missing response object also fails this check, because a null statusCode is not equal to
-      // 1. Such replies are marked Failed rather than Error.
+      // 1. Such replies are marked Rejected rather than Error.
       if (response.response?.statusCode != 1) {
         // The message is built in a fixed order: the service message first, then the status code,
         // then the ok flag when there is no response object at all.
         var error = response.response?.message ?? "Request failed with status code " + (response.response?.statusCode.ToString() ?? $"ok={response.ok}");
-        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Failed, invoice.Id.ToString(), error);
+        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Rejected, invoice.Id.ToString(), error);
         return new CreateInvoiceOnFiscalPrinterResponse {
           MustPrintSlip = true,
           ReferenceFields = new[] {
@@ -103,7 +103,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       // Only a statusCode of exactly 1 gets here, and the receipt fields are read from the first
       // entry of data alone. An empty or null data list on a success reply throws here, after the
       // reply has been saved but before any status is written.
-      await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Success, response.response.data[0].rcptSign, null);
+      await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Accepted, response.response.data[0].rcptSign, null);
       var referenceFields = new List<ReferenceField>();
       // Each call both records the value against the invoice and, where a label is given, adds it
       // to the fields printed on the slip.
@@ -163,12 +163,12 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
           totalPriceIncludingTaxes = x.TotalIncludingTaxes,
         }).ToArray()
       };
-      invoice.ProviderRequest = JsonSerializer.Serialize(invoiceRequest);
+      creditNote.ProviderRequest = JsonSerializer.Serialize(invoiceRequest);
       await fiscalPrinterDb.SaveChangesAsync();
-      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoiceCreditNote/ordercreditnote", invoiceRequest);
+      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoiceCreditNote/ordercreditnote", invoiceRequest, null);
 
       if (response == null) {
-        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
+        await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
         return new UpdateInvoiceOnFiscalPrinterResponse {
           MustPrintSlip = true,
           ReferenceFields = new[] {
@@ -179,14 +179,12 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
         };
       }
 
-      invoice.ProviderResponse = JsonSerializer.Serialize(response);
+      creditNote.ProviderResponse = JsonSerializer.Serialize(response);
       await fiscalPrinterDb.SaveChangesAsync();
 
       if (response.response?.statusCode != 1) {
-        // Unlike the invoice path, this message does not fall back to the ok flag, so a reply with
-        // no response object shows an empty status code.
-        var error = response.response?.message ?? $"Request failed with status code {response.response?.statusCode}";
-        await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Failed, invoice.Id.ToString(), error);
+        var error = response.response?.message ?? "Request failed with status code " + (response.response?.statusCode.ToString() ?? $"ok={response.ok}");
+        await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Rejected, invoice.Id.ToString(), error);
         return new UpdateInvoiceOnFiscalPrinterResponse {
           MustPrintSlip = true,
           ReferenceFields = new[] {
@@ -198,10 +196,9 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
         };
       }
 
-      await UpdateInvoiceStatusAsync(invoice, FiscalPrinterInvoiceStatus.Success, response.response.data[0].rcptSign, null);
+      await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Accepted, response.response.data[0].rcptSign, null);
       var referenceFields = new List<ReferenceField>();
-      // The type recorded here is "Invoice", the same as on the invoice path.
-      await AddResponseDataAsync(invoice.Id, "Type", "Invoice", referenceFields, "Type");
+      await AddResponseDataAsync(invoice.Id, "Type", "Credit Note", referenceFields, "Type");
       await AddResponseDataAsync(invoice.Id, "rcptNo", response.response.data[0].rcptNo.ToString(), referenceFields, "Receipt Number");
       await AddResponseDataAsync(invoice.Id, "intrlData", response.response.data[0].intrlData, referenceFields, "Internal Data");
       await AddResponseDataAsync(invoice.Id, "rcptSign", response.response.data[0].rcptSign, referenceFields, "Receipt Signature");

@@ -1,4 +1,4 @@
-namespace Torverex.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex;
+namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex;
 
 /// <summary>
 /// Order sent to the partner. Property names are camelCase so default JSON serialization matches
@@ -6,7 +6,7 @@ namespace Torverex.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex;
 /// </summary>
 public class OrderRequest
 {
-    public string torverexInvoiceNo { get; set; }
+    public string auraInvoiceNo { get; set; }
 
     public string custTpin { get; set; }
 

@@ -1,13 +1,13 @@
 using System.Text.Json;
 
-using Torverex.Common.Extensions;
+using Aura.Common.Extensions;
 
 using IntegrationInterface.FiscalPrinter;
 
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 
-namespace Torverex.Service.InStore.FiscalPrinterIntegrations;
+namespace Aura.Service.InStore.FiscalPrinterIntegrations;
 
 /// <summary>
 /// Common flow for fiscal printer partners: each request is stored locally before the
@@ -16,11 +16,11 @@ namespace Torverex.Service.InStore.FiscalPrinterIntegrations;
 public abstract class BaseFiscalPrinterIntegration
 {
     protected ILogger logger;
-    protected Torverex.Manager.InStore.SettingsDb.SettingsContext settingsDb;
+    protected Aura.Manager.InStore.SettingsDb.SettingsContext settingsDb;
     protected FiscalPrinterDb.FiscalPrinterContext fiscalPrinterDb;
     protected Microsoft.AspNetCore.Http.IHttpContextAccessor http;
 
-    public BaseFiscalPrinterIntegration(ILogger logger, Torverex.Manager.InStore.SettingsDb.SettingsContext settingsDb, Torverex.Service.InStore.FiscalPrinterDb.FiscalPrinterContext fiscalPrinterDb, Microsoft.AspNetCore.Http.IHttpContextAccessor http)
+    public BaseFiscalPrinterIntegration(ILogger logger, Aura.Manager.InStore.SettingsDb.SettingsContext settingsDb, Aura.Service.InStore.FiscalPrinterDb.FiscalPrinterContext fiscalPrinterDb, Microsoft.AspNetCore.Http.IHttpContextAccessor http)
     {
         this.logger = logger;
         this.settingsDb = settingsDb;
@@ -38,7 +38,7 @@ public abstract class BaseFiscalPrinterIntegration
         {
             SubmittedAt = DateTime.UtcNow,
             LastUpdatedAt = DateTime.UtcNow,
-            FiscalPrinterInvoiceStatus = (int)FiscalPrinterInvoiceStatus.Submitted,
+            FiscalPrinterInvoiceStatus = (int)FiscalPrinterInvoiceStatus.Pending,
             StoreId = storeId,
             InvoiceNumber = request.InvoiceNumber,
             RequestData = JsonSerializer.Serialize(request),
@@ -81,6 +81,7 @@ public abstract class BaseFiscalPrinterIntegration
 
 
         CreateInvoiceOnFiscalPrinterResponse response = await OnCreateInvoiceOnFiscalPrinterAsync(invoice, request);
+        await fiscalPrinterDb.SaveChangesAsync();
         return response;
     }
 
@@ -142,7 +143,7 @@ public abstract class BaseFiscalPrinterIntegration
             InvoiceId = invoice?.Id ?? 0,
             SubmittedAt = DateTime.UtcNow,
             LastUpdatedAt = DateTime.UtcNow,
-            FiscalPrinterInvoiceStatus = (int)FiscalPrinterInvoiceStatus.Submitted,
+            FiscalPrinterInvoiceStatus = (int)FiscalPrinterInvoiceStatus.Pending,
             StoreId = storeId,
             InvoiceNumber = request.InvoiceNumber,
             RequestData = JsonSerializer.Serialize(request),
@@ -163,6 +164,7 @@ public abstract class BaseFiscalPrinterIntegration
         await fiscalPrinterDb.SaveChangesAsync();
 
         UpdateInvoiceOnFiscalPrinterResponse response = await OnUpdateInvoiceOnFiscalPrinterAsync(creditnote, invoice, request);
+        await fiscalPrinterDb.SaveChangesAsync();
         return response;
     }
 
