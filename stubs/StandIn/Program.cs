@@ -25,6 +25,8 @@ public class Program
         var dataFile = builder.Configuration["DataFile"] ?? Path.Combine(AppContext.BaseDirectory, "data.json");
         builder.Services.AddSingleton(new State(Data.Load(dataFile), builder.Configuration.GetValue("ESocketPort", 5101)));
         builder.Services.AddHostedService<ESocketServer>();
+        // Enums are read by name or number; the served configurations keep numbers (State.Serve).
+        builder.Services.ConfigureHttpJsonOptions(x => x.SerializerOptions.Converters.Add(new JsonStringEnumConverter()));
 
         var app = builder.Build();
         Cloud.Map(app);

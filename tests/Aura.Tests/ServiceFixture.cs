@@ -2,9 +2,11 @@ using System.Net.Http.Json;
 using System.Net.Sockets;
 using System.Security.Claims;
 using Aura.Common.WebService.Authorization;
+using Aura.Manager.InStore.SettingsDb;
 using AuraCloudInterface;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Aura.Tests;
 
@@ -43,24 +45,47 @@ public class ServiceFixture : IAsyncLifetime
 
         factory = new WebApplicationFactory<Aura.Service.InStore.Program>();
         Client = factory.CreateClient();
+        await SignInDeviceAsync();
     }
 
     /// <summary>
-    /// Registers the device, has a person activate it at the stand-in for store S1, and registers
-    /// again so that it is approved and signed in.
+    /// The service's answers to the device's first registration (pending, with its activation
+    /// code) and to the one after a person activated it at the stand-in for store S1.
     /// </summary>
+    public Dictionary<string, string> PendingAnswer { get; private set; } = null!;
+    public Dictionary<string, string> ApprovedAnswer { get; private set; } = null!;
+
     public async Task SignInDeviceAsync()
     {
-        var answer = await RegisterAsync();
-        if (answer.ContainsKey("Token") || answer.ContainsKey("PrimaryStoreId"))
+        if (ApprovedAnswer != null)
         {
             return;
         }
 
-        var activation = await new HttpClient().PostAsJsonAsync(StandInUrl + "/devices/activate",
-            new { ActivationCode = answer["ActivationCode"], StoreId = "S1", DeviceType = 1, VirtualDeviceId = 1 });
-        activation.EnsureSuccessStatusCode();
-        await RegisterAsync();
+        PendingAnswer = await RegisterAsync();
+        await ActivateAsync("activate", await SettingAsync("ActivationCode"));
+        ApprovedAnswer = await RegisterAsync();
+    }
+
+    /// <summary>
+    /// What a person does at the cloud with a pending device's code: activate or reject it.
+    /// </summary>
+    public async Task ActivateAsync(string action, string activationCode)
+    {
+        var response = await new HttpClient().PostAsJsonAsync($"{StandInUrl}/devices/{action}",
+            new { ActivationCode = activationCode, StoreId = "S1", DeviceType = 1, VirtualDeviceId = 1 });
+        response.EnsureSuccessStatusCode();
+    }
+
+    public async Task<string?> SettingAsync(string key, string? newValue = null)
+    {
+        using var scope = Services.CreateScope();
+        var settings = scope.ServiceProvider.GetRequiredService<SettingsContext>();
+        if (newValue != null)
+        {
+            await settings.UpdateSettingAsync(key, newValue);
+        }
+        return await settings.GetSettingAsync(key);
     }
 
     public async Task<Dictionary<string, string>> RegisterAsync()
