@@ -263,7 +263,7 @@ namespace Aura.Manager.Instore.PaymentMethods
             {
                 payment.PaymentStatusId = (int)PaymentStatus.Failed;
             }
-            else if (payment.PaymentStatusId == (int)PaymentStatus.Requested)
+            else if (payment.PaymentStatusId == (int)PaymentStatus.Created)
             {
                 payment.PaymentStatusId = (int)PaymentStatus.Pending;
             }

@@ -16,7 +16,8 @@ namespace Aura.Manager.InStore.PaymentMethods;
 
 /// <summary>
 /// Background loop that uploads every payment flagged SyncRequired, with its steps, step input
-/// fields, events and response data, then clears the flag once the cloud returns a payment id.
+/// fields, events and response data, clearing the flag as it sends and setting it again unless the
+/// cloud returns a payment id.
 /// </summary>
 public class PaymentUploadService : BackgroundService
 {
@@ -62,6 +63,7 @@ public class PaymentUploadService : BackgroundService
             var logger = serviceProvider.GetRequiredService<ILogger<PaymentUploadService>>();
             var paymentsDb = serviceProvider.GetRequiredService<PaymentsContext>();
 
+            PaymentTransaction sending = null;
             try
             {
                 // Every flagged payment is loaded in one pass, and each one is posted separately;
@@ -69,6 +71,11 @@ public class PaymentUploadService : BackgroundService
                 var unsyncedPayments = await paymentsDb.PaymentTransactions.Where(x => x.SyncRequired).ToListAsync();
                 foreach (var payment in unsyncedPayments)
                 {
+                    // The flag is cleared before the payment is read again and sent, so a change
+                    // saved while it is on its way sets the flag again for the next pass.
+                    sending = payment;
+                    await paymentsDb.Database.ExecuteSqlInterpolatedAsync($"UPDATE PaymentTransaction SET SyncRequired = 0 WHERE Id = {payment.Id}");
+                    await paymentsDb.Entry(payment).ReloadAsync();
                     var events = await paymentsDb.PaymentTransactionEvents
                         .Where(x => x.PaymentTransactionId == payment.Id).ToListAsync();
                     var steps = await paymentsDb.PaymentTransactionSteps
@@ -140,15 +147,13 @@ public class PaymentUploadService : BackgroundService
                     var webServiceClient = new WebApiClient(config["BaseUrl"], logger, http); 
                     var result = await webServiceClient.PostAsync<SyncPaymentTransactionRequest, SyncPaymentTransactionResponse>(
                         $"payments/brands/{brandId}/stores/{storeId}/instore/sync", request, authToken);
-                    // Only a positive PaymentId counts as accepted; otherwise the flag stays set
+                    // Only a positive PaymentId counts as accepted; otherwise the flag is set again
                     // and the payment is sent again on the next pass.
-                    if (result.PaymentId > 0)
+                    if (result.PaymentId <= 0)
                     {
-                        payment.SyncRequired = false;
-                        // Saving after each payment keeps earlier successes if a later upload
-                        // throws.
-                        await paymentsDb.SaveChangesAsync();
+                        await paymentsDb.RequireSync(payment.Id, logger);
                     }
+                    sending = null;
                 }
             }
             catch (Exception e)
@@ -156,6 +161,10 @@ public class PaymentUploadService : BackgroundService
                 // Cancellation during these delays throws out of ExecuteAsync, so the stopped
                 // message is logged only when the loop condition ends it.
                 logger.LogError(e, "Error on payment upload loop at store id {storeId}, waiting 30s before resuming", storeId);
+                if (sending != null)
+                {
+                    await paymentsDb.RequireSync(sending.Id, logger);
+                }
                 await Task.Delay(30000, stoppingToken);
             }
             // A one second pause between passes stops the query on an idle store from running in a

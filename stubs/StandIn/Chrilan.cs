@@ -30,6 +30,8 @@ public static class Chrilan
                 // The same invoice sent again gets the receipt it was given the first time.
                 if (state.Receipts.TryGetValue($"{store.Id}/Chrilan/{request.Localid}", out var issued))
                     return Accepted(issued);
+                if (state.Data.Fiscal.UnansweredTpins.Contains(request.Tpin ?? ""))
+                    return Results.Ok();
                 var total = request.Lines.Sum(x => x.LineTotal);
                 var refusal = Fiscal.Refusal(state, request.Lines.Count, request.Tpin, total);
                 if (refusal != null)

@@ -26,8 +26,8 @@ public static class Cloud
                 return Results.Ok(new { status = "NotFound", activationCode = (string?)null, message = "The request names no device id" });
             lock (state.Gate)
             {
-                // A device unknown here, or known under another password, registers afresh and waits for activation.
-                if (!state.Devices.TryGetValue(request.DeviceId, out var device) || device.Password != request.Password)
+                // A device unknown here, or known under another password and not rejected, registers afresh and waits for activation.
+                if (!state.Devices.TryGetValue(request.DeviceId, out var device) || (device.Status != "Rejected" && device.Password != request.Password))
                 {
                     string code;
                     do code = State.Random("ABCDEFGHJKLMNPQRSTUVWXYZ23456789", 6);
@@ -35,7 +35,7 @@ public static class Cloud
                     device = state.Devices[request.DeviceId] = new Device
                     {
                         DeviceId = request.DeviceId, Password = request.Password, Status = "Pending", ActivationCode = code,
-                        LoginId = state.Devices.Count + 1000, Serial = request.Serial, OS = $"{request.OS} {request.OSVersion}", ApplicationVersion = request.ApplicationVersion
+                        LoginId = device?.LoginId ?? state.Devices.Count + 1000, Serial = request.Serial, OS = $"{request.OS} {request.OSVersion}", ApplicationVersion = request.ApplicationVersion
                     };
                 }
                 var message = device.Status switch

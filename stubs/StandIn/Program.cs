@@ -1,5 +1,6 @@
 // Stand-in server program: starts the stood-in parties (Cloud.cs, Pesapal.cs, Chrilan.cs,
-// ZenriMex.cs, ESocketServer.cs) on 127.0.0.1, and holds their data file (data.json) and state.
+// ZenriMex.cs, ESocketServer.cs, Monitoring.cs) on 127.0.0.1, and holds their data file
+// (data.json) and state.
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -33,6 +34,7 @@ public class Program
         Pesapal.Map(app);
         Chrilan.Map(app);
         ZenriMex.Map(app);
+        Monitoring.Map(app);
         return app;
     }
 }
@@ -105,6 +107,8 @@ public class FiscalRules
 {
     /// <summary>Customer TPIN to the rejection message.</summary>
     public Dictionary<string, string> RejectedTpins { get; set; } = new();
+    /// <summary>Customer TPINs whose invoices get an empty answer (the partner did not answer).</summary>
+    public List<string> UnansweredTpins { get; set; } = new();
     public decimal MaxInvoiceTotal { get; set; } = decimal.MaxValue;
 }
 
@@ -139,6 +143,8 @@ public class State(Data data, int eSocketPort)
     public Dictionary<string, PesapalTransaction> PesapalTransactions { get; } = new();
     public Dictionary<string, int> LastReceiptNo { get; } = new();
     public Dictionary<string, Receipt> Receipts { get; } = new();
+    public Dictionary<string, long> OtlpBytes { get; } = new();
+    public List<string> LokiLines { get; } = new();
 
     public Store? FindStore(string storeId) => Data.Stores.FirstOrDefault(x => string.Equals(x.Id, storeId, StringComparison.OrdinalIgnoreCase));
 

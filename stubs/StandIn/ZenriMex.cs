@@ -39,6 +39,8 @@ public static class ZenriMex
             var number = (creditNote ? "cr-" : "") + order.AuraInvoiceNo;
             if (state.Receipts.TryGetValue($"{store.Id}/ZenriMex/{number}", out var issued))
                 return Accepted(issued, store, order);
+            if (state.Data.Fiscal.UnansweredTpins.Contains(order.CustTpin ?? ""))
+                return Results.Ok();
             var total = order.ItemLists.Sum(x => x.TotalPriceIncludingTaxes);
             var refusal = Fiscal.Refusal(state, order.ItemLists.Count, order.CustTpin, total);
             if (refusal == null && creditNote && !state.Receipts.ContainsKey($"{store.Id}/ZenriMex/{order.AuraInvoiceNo}"))
@@ -81,15 +83,15 @@ public static class Fiscal
 
     public static Receipt Issue(State state, Store store, string partner, string invoiceNo, string? tpin, decimal total, HttpContext ctx)
     {
-        var key = $"{store.Id}/{partner}";
-        var rcptNo = state.LastReceiptNo[key] = state.LastReceiptNo.GetValueOrDefault(key) + 1;
+        // One fiscal device (SDC) per store numbers its receipts, whichever partner sends them.
+        var rcptNo = state.LastReceiptNo[store.Id] = state.LastReceiptNo.GetValueOrDefault(store.Id) + 1;
         var sdcId = store.FiscalDevice.GetValueOrDefault("sdcId");
         var issuedAt = DateTime.Now;
-        var sign = State.Digest($"{sdcId}|{rcptNo}|{total:F2}|{tpin}", 16);
+        var sign = State.Digest($"{sdcId}|{rcptNo}|{invoiceNo}|{total:F2}|{tpin}", 16);
         var receipt = new Receipt(store.Id, partner, invoiceNo, rcptNo, string.Join("-", sign.Chunk(4).Select(x => new string(x))),
             State.Digest($"{invoiceNo}|{total:F2}|{issuedAt:O}", 26), sdcId, store.FiscalDevice.GetValueOrDefault("mrcNo"), issuedAt, issuedAt.ToString("yyyyMMddHHmmss"),
             $"{State.Self(ctx)}/zra/verify?sdcId={sdcId}&rcptNo={rcptNo}&sign={sign}", total);
-        state.Receipts[$"{key}/{invoiceNo}"] = receipt;
+        state.Receipts[$"{store.Id}/{partner}/{invoiceNo}"] = receipt;
         return receipt;
     }
 }

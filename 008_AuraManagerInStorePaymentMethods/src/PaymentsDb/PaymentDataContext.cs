@@ -82,9 +82,10 @@ public class PaymentsContext : DbContext, IReadWriteDbContext
     public async Task InitializeAsync(ILogger<IReadWriteDbContext> logger)
     {
         // Write-ahead logging lets readers, such as the upload loop, run alongside a writer
-        // without blocking on the database file.
+        // without blocking on the database file. SQLite refuses the change inside a transaction once
+        // the file exists, so it runs outside one.
         await this.ExecuteSqlAsync(
-            "PRAGMA journal_mode = 'wal'", logger);
+            "PRAGMA journal_mode = 'wal'", logger, false);
 
         // Type names such as VARCHAR(45), DECIMAL(18, 6) and MEDIUMTEXT are accepted by SQLite
         // only as type affinities, so lengths and precision are not enforced.

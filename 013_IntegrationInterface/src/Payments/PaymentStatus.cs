@@ -12,5 +12,6 @@ public enum PaymentStatus
     Failed,
     Reversing,
     Reversed,
-    Pending
+    Pending,
+    Created
 }

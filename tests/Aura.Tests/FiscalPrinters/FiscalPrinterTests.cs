@@ -8,7 +8,6 @@ using Aura.Service.InStore.FiscalPrinterDb;
 using Aura.Service.InStore.FiscalPrinterIntegrations;
 using Aura.Service.InStore.Managers;
 using IntegrationInterface.FiscalPrinter;
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Aura.Tests.FiscalPrinters;
@@ -18,12 +17,17 @@ public class FiscalPrinterTests(ServiceFixture fixture)
 {
     const string DeliveryPlu = "88CF7D64-0DAA-4EA7-A272-3AC7BDB85E54";
 
+    // Invoice numbers are numeric: the request's InvoiceNumer, sent after InvoiceNumber, overwrites
+    // any other text with "1".
+    static int lastNumber = Random.Shared.Next(1000, 9000) * 10000;
+    static string NextNumber() => Interlocked.Increment(ref lastNumber).ToString();
+
     static LineItem Line(string plu, decimal total, decimal? discount = null, params LineItem[] children) =>
         new() { PluCode = plu, Description = plu, Quantity = 1, TotalIncludingTaxes = total, TotalExcludingTaxes = total, Discount = discount, Children = children };
 
     static CreateInvoiceOnFiscalPrinterRequest Invoice(decimal total, string? tpin, params LineItem[] lines) => new()
     {
-        InvoiceNumber = "INV-" + Guid.NewGuid().ToString("N")[..10], CustomerTaxPIN = tpin, EmployeeCode = "EMP01",
+        InvoiceNumber = NextNumber(), CustomerTaxPIN = tpin, EmployeeCode = "EMP01",
         Basket = new Basket { LineItems = lines.ToList(), TotalIncludingTaxes = total }
     };
 
@@ -46,7 +50,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
         return (await response.Content.ReadFromJsonAsync<T>())!;
     }
 
-    static T InDb<T>(ServiceFixture fixture, Func<FiscalPrinterContext, T> read)
+    T InDb<T>(Func<FiscalPrinterContext, T> read)
     {
         using var scope = fixture.Services.CreateScope();
         return read(scope.ServiceProvider.GetRequiredService<FiscalPrinterContext>());
@@ -102,7 +106,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
         }
         Assert.NotEqual(Field(invoiced.ReferenceFields, "Receipt Number"), Field(credited.ReferenceFields, "Receipt Number"));
 
-        InDb(fixture, db =>
+        InDb(db =>
         {
             var invoice = db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber);
             var creditNote = db.CreditNotes.Single(x => x.InvoiceId == invoice.Id);
@@ -133,7 +137,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
         Assert.True(answer.MustPrintSlip);
         Assert.Equal("Invalid TPIN: customer is not registered with ZRA", Field(answer.ReferenceFields, "error_status"));
         Assert.Empty(answer.QrCodes);
-        var invoice = InDb(fixture, db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber));
+        var invoice = InDb(db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber));
         Assert.Equal((int)FiscalPrinterInvoiceStatus.Rejected, invoice.FiscalPrinterInvoiceStatus);
         Assert.Equal("Invalid TPIN: customer is not registered with ZRA", invoice.ErrorMessage);
         Assert.NotNull(invoice.ProviderResponse);
@@ -159,7 +163,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
 
         Assert.True(answer.MustPrintSlip);
         Assert.Equal("No response to request", Field(answer.ReferenceFields, "error_status"));
-        var invoice = InDb(fixture, db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber));
+        var invoice = InDb(db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber));
         Assert.Equal((int)FiscalPrinterInvoiceStatus.Error, invoice.FiscalPrinterInvoiceStatus);
         Assert.NotNull(invoice.ProviderRequest);
     }
@@ -168,12 +172,12 @@ public class FiscalPrinterTests(ServiceFixture fixture)
     public async Task CreditNoteForAnUnknownInvoiceAnswersAnErrorFieldAndRecordsTheCreditNote()
     {
         await UsePartnerAsync(FiscalPrinterIntegrationPartner.Zambia_Chrilan);
-        var number = "NONE-" + Guid.NewGuid().ToString("N")[..8];
+        var number = NextNumber();
 
         var answer = await SendAsync<UpdateInvoiceOnFiscalPrinterResponse>(HttpMethod.Put, new UpdateInvoiceOnFiscalPrinterRequest { InvoiceNumber = number, Basket = new Basket { LineItems = [] } });
 
         Assert.Equal($"Unable to locate invoice {number}", Field(answer.ReferenceFields, "Error"));
-        var creditNote = InDb(fixture, db => db.CreditNotes.Single(x => x.InvoiceNumber == number));
+        var creditNote = InDb(db => db.CreditNotes.Single(x => x.InvoiceNumber == number));
         Assert.Equal(0, creditNote.InvoiceId);
         Assert.Equal($"Invoice number {number} was not found", creditNote.ErrorMessage);
     }
@@ -185,12 +189,12 @@ public class FiscalPrinterTests(ServiceFixture fixture)
     /// line discount as a percentage of the undiscounted line.
     /// </summary>
     [Theory]
-    [InlineData(105, 0, null, null, "P1:100:0|D:5:0", null)]
-    [InlineData(100.02, 0, null, null, "P1:100:0", null)]
-    [InlineData(100, 7.5, null, null, "P1:100:0|D:7.5:0", null)]
-    [InlineData(95, 0, null, null, "P1:100:0", 5)]
-    [InlineData(95, 0, 2, null, "P1:100:0", 2)]
-    [InlineData(95, 0, null, 25, "P1:100:20", null)]
+    [InlineData(105.0, 0.0, null, null, "P1:100:0|D:5:0", null)]
+    [InlineData(100.02, 0.0, null, null, "P1:100:0", null)]
+    [InlineData(100.0, 7.5, null, null, "P1:100:0|D:7.5:0", null)]
+    [InlineData(95.0, 0.0, null, null, "P1:100:0", 5.0)]
+    [InlineData(95.0, 0.0, 2.0, null, "P1:100:0", 2.0)]
+    [InlineData(95.0, 0.0, null, 25.0, "P1:100:20", null)]
     public async Task BasketRulesShapeTheLinesSent(double total, double delivery, double? basketDiscount, double? lineDiscount, string expectedLines, double? expectedDiscount)
     {
         await UsePartnerAsync(FiscalPrinterIntegrationPartner.Zambia_Chrilan);
@@ -202,7 +206,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
         var integration = scope.ServiceProvider.GetRequiredService<FiscalPrinterFactory>().CreateFiscalPrinterIntegration(FiscalPrinterIntegrationPartner.Zambia_Chrilan);
         await integration.CreateInvoiceOnFiscalPrinterAsync("S1", request);
 
-        var sent = JsonSerializer.Deserialize<InvoiceRouteRequest>(InDb(fixture, db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber)).ProviderRequest)!;
+        var sent = JsonSerializer.Deserialize<InvoiceRouteRequest>(InDb(db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber)).ProviderRequest)!;
         Assert.Equal(expectedLines, string.Join("|", sent.lines.Select(x => $"{(x.plu == DeliveryPlu ? "D" : x.plu)}:{x.lineTotal:0.##}:{x.discountPercent:0.##}")));
         Assert.Equal((decimal?)expectedDiscount, request.Basket.Discount);
     }
@@ -217,7 +221,7 @@ public class FiscalPrinterTests(ServiceFixture fixture)
         var answer = await SendAsync<CreateInvoiceOnFiscalPrinterResponse>(HttpMethod.Post, request);
 
         Assert.NotNull(Field(answer.ReferenceFields, "Receipt Number"));
-        var sent = JsonSerializer.Deserialize<InvoiceRouteRequest>(InDb(fixture, db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber)).ProviderRequest)!;
+        var sent = JsonSerializer.Deserialize<InvoiceRouteRequest>(InDb(db => db.Invoices.Single(x => x.InvoiceNumber == request.InvoiceNumber)).ProviderRequest)!;
         Assert.Equal("MEAL:10|SIDE:4|SAUCE:0|DRINK:3|D:3", string.Join("|", sent.lines.Select(x => $"{(x.plu == DeliveryPlu ? "D" : x.plu)}:{x.lineTotal:0.##}")));
     }
 }
