@@ -10,17 +10,17 @@ namespace Aura.Manager.InStore.PaymentMethods.EftCorp
     [XmlRoot(Namespace = "http://www.mosaicsoftware.com/Postilion/eSocket.POS/", IsNullable = false)]
     public class Interface
     {
-        public InterfaceAdmin? Admin { get; set; }
-        public InterfaceTransaction? Transaction { get; set; }
-        public InterfaceError? Error { get; set; }
-        public InterfaceEvent? Event { get; set; }
+        public InterfaceAdmin Admin { get; set; }
+        public InterfaceTransaction Transaction { get; set; }
+        public InterfaceError Error { get; set; }
+        public InterfaceEvent Event { get; set; }
     }
 
     [XmlType(AnonymousType = true, Namespace = "http://www.mosaicsoftware.com/Postilion/eSocket.POS/")]
     public class InterfaceAdmin
     {
         [XmlElement("Register")]
-        public InterfaceAdminRegister[]? Register { get; set; }
+        public InterfaceAdminRegister[] Register { get; set; }
         [XmlAttribute]
         public string TerminalId { get; set; }
         [XmlAttribute]

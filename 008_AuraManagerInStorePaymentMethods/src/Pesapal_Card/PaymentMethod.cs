@@ -120,7 +120,6 @@ public class Manager : BasePaymentMethod
                     decimal amountReceived = transaction.AmountRequested;
                     transaction.PaymentStatusId = (int)PaymentStatus.Completed;
                     transaction.CurrentPaymentTransactionStepId = null;
-                    await db.SaveChangesAsync();
                     await method.RecordSuccessfulPaymentEventAsync(transaction, amountReceived, null, transaction.PaymentMethodTransactionReference, null, JsonSerializer.Serialize(response));
                     this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Completed);
                 }

@@ -131,15 +131,14 @@ public class Manager : BasePaymentMethod
                 // ExtraData.
                 currentStep!.OutputData = JsonSerializer.Serialize(response);
                 transaction.PaymentMethodTransactionReference = response.authcode;
-                // "00" is success. The status and the cleared current step are saved before the
-                // success event is recorded, and then waiting long-pollers are released.
+                // "00" is success. The status and the cleared current step are saved with the
+                // success event, and then waiting long-pollers are released.
                 if (response.responsecode == "00") // payment successful
                 {
                     logger.LogInformation("Received response from Pesapal for payment id {paymentId} with reference {paymentReference} at store {storeId} for {amount}. {@paymentResponse}", transaction.Id, transaction.PaymentTransactionReference, transaction.StoreId, transaction.AmountRequested, response);
                     decimal amountReceived = transaction.AmountRequested;
                     transaction.PaymentStatusId = (int)PaymentStatus.Completed;
                     transaction.CurrentPaymentTransactionStepId = null;
-                    await db.SaveChangesAsync();
                     await method.RecordSuccessfulPaymentEventAsync(transaction, amountReceived, null, transaction.PaymentMethodTransactionReference, response.customername, JsonSerializer.Serialize(response));
                     this.paymentLongPollManager.SetResult(transaction.Id, PaymentStatus.Completed);
                 }
@@ -228,7 +227,6 @@ public class Manager : BasePaymentMethod
                     decimal amountReceived = payment.AmountRequested;
                     payment.PaymentStatusId = (int)PaymentStatus.Completed;
                     payment.CurrentPaymentTransactionStepId = null;
-                    await paymentsDb.SaveChangesAsync();
                     await RecordSuccessfulPaymentEventAsync(payment, amountReceived, null, payment.PaymentMethodTransactionReference, response.customername, JsonSerializer.Serialize(response));
                     this.paymentLongPollManager.SetResult(payment.Id, PaymentStatus.Completed);
                 }

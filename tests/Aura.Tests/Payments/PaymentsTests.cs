@@ -189,11 +189,11 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
         {
             var all = await new HttpClient().GetFromJsonAsync<JsonElement[]>(fixture.StandInUrl + "/standin/payments?storeId=S1");
             synced = all!.Select(x => x.GetProperty("payment")).FirstOrDefault(x =>
-                x.GetProperty("requestReference").GetString() == reference && x.GetProperty("paymentStatus").GetInt32() == (int)PaymentStatus.Failed);
+                x.GetProperty("requestReference").GetString() == reference && x.GetProperty("paymentStatus").GetString() == nameof(PaymentStatus.Failed));
         }
 
         Assert.Equal(JsonValueKind.Object, synced.ValueKind);
-        Assert.Equal((int)PaymentMethod.EftCorp, synced.GetProperty("paymentMethod").GetInt32());
+        Assert.Equal(nameof(PaymentMethod.EftCorp), synced.GetProperty("paymentMethod").GetString());
         Assert.Equal("DECLINE 51 Insufficient funds", synced.GetProperty("failureReason").GetString());
     }
 
@@ -257,7 +257,7 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
         await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference, Create(method, invoice: invoice));
         var step = phone == "" ? Step(("Amount", amount)) : Step(("Cellnumber", phone), ("Amount", amount));
         var status = await JsonAsync<PaymentStepStatus>(HttpMethod.Post, Route + $"payment/{reference}/step/1", step);
-        for (var i = 0; i < 20 && (status.NextStep != null || status.Events.Count == 0); i++)
+        for (var i = 0; i < 20 && status.NextStep != null; i++)
             status = await JsonAsync<PaymentStepStatus>(HttpMethod.Get, Route + $"payment/{reference}/2?timeout=2000");
         return status;
     }
