@@ -5,6 +5,7 @@ using Aura.Common.WebService.Authorization;
 using Aura.Manager.InStore.SettingsDb;
 using AuraCloudInterface;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -43,7 +44,7 @@ public class ServiceFixture : IAsyncLifetime
             Environment.SetEnvironmentVariable($"ConnectionStrings__{context}", $"Data Source={Path.Combine(folder, context)}.db");
         }
 
-        factory = new WebApplicationFactory<Aura.Service.InStore.Program>();
+        factory = new WebApplicationFactory<Aura.Service.InStore.Program>().WithWebHostBuilder(builder => builder.UseEnvironment("Production"));
         Client = factory.CreateClient();
         await SignInDeviceAsync();
     }

@@ -28,3 +28,26 @@ public class MonitoringTests
         Assert.Contains("\"VersionNumber\"", line);
     }
 }
+
+[Collection("service")]
+public class ErrorTests
+{
+    private readonly ServiceFixture service;
+
+    public ErrorTests(ServiceFixture service)
+    {
+        this.service = service;
+    }
+
+    [Fact]
+    public async Task ApiExceptionFromARouteKeepsItsStatusCode()
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, "Payments/transactions/S1/payment/no-such-reference/null?timeout=1");
+        request.Headers.Authorization = new("Bearer", service.PosToken());
+
+        var response = await service.Client.SendAsync(request);
+
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, response.StatusCode);
+        Assert.Contains("Correlation id", await response.Content.ReadAsStringAsync());
+    }
+}

@@ -68,13 +68,13 @@ namespace Aura.Service.InStore
 
             var app = builder.Build();
 
-            app.UseExceptionHandling();
-
             // Configure the HTTP request pipeline.
             if (!app.Environment.IsDevelopment())
             {
                 app.UseExceptionHandler("/Error");
             }
+
+            app.UseExceptionHandling();
             app.UseStaticFiles();
 
             app.UseRouting();
