@@ -28,6 +28,7 @@ public class ServiceFixture : IAsyncLifetime
     public HttpClient Client { get; private set; } = null!;
     public string StandInUrl { get; private set; } = null!;
     public IServiceProvider Services => factory.Services;
+    public IServiceProvider StandInServices => standIn.Services;
 
     public async Task InitializeAsync()
     {
@@ -66,6 +67,12 @@ public class ServiceFixture : IAsyncLifetime
         PendingAnswer = await RegisterAsync();
         await ActivateAsync("activate", await SettingAsync("ActivationCode"));
         ApprovedAnswer = await RegisterAsync();
+
+        // The tests begin once the service's own first refresh of the payment and fiscal printer
+        // settings has run, as a till does; its ping to the cloud follows that refresh.
+        var state = StandInServices.GetRequiredService<StandIn.State>();
+        for (var i = 0; i < 80 && !state.Devices.Values.Any(x => x.LastSeen != null); i++)
+            await Task.Delay(250);
     }
 
     /// <summary>

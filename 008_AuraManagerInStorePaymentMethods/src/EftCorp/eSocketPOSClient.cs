@@ -1,6 +1,7 @@
 using Aura.Manager.InStore.PaymentMethods.EftCorp;
 using Microsoft.Extensions.Logging;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -35,7 +36,8 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         public event MessageReceivedHandler? OnMessageReceived;
         public event ErrorHandler? OnError;
 
-        Dictionary<string, bool> terminalIdsInitialized;
+        // Registered on the caller's thread while the connect and receive callbacks read and mark it.
+        ConcurrentDictionary<string, bool> terminalIdsInitialized;
 
         public eSocketPOSClient(ILogger logger, string serverAddress)
         {
@@ -43,7 +45,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             _serverAddress = serverAddress;
             semaphore = new SemaphoreSlim(1, 1);
             buffer = new byte[BUFFER_SIZE];
-            terminalIdsInitialized = new Dictionary<string, bool>();
+            terminalIdsInitialized = new ConcurrentDictionary<string, bool>();
         }
 
         public bool Connected
@@ -105,9 +107,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             _logger.LogInformation("Connected to EFT Corp POS server at {RemoteEndPoint}", e.RemoteEndPoint);
             StartReceiving();
 
-            // Sends INIT again for every registered terminal not yet confirmed. Disconnect clears
-            // the registry, though, so after a reconnect this loop only sees terminals registered
-            // since then.
+            // Sends INIT for every terminal registered while the connection was pending.
             foreach(var terminalId in terminalIdsInitialized.Keys)
             {
                 if (!terminalIdsInitialized[terminalId]) SendInitCommand(terminalId);
@@ -323,14 +323,16 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         }
 
         /// <summary>
-        /// The first call only records the terminal, and the INIT goes out on the next connect. A
-        /// repeat call for a terminal still unconfirmed sends INIT right away.
+        /// The first call records the terminal and sends INIT if the client is connected; while
+        /// the connection is pending, OnSocketConnected sends it. A repeat call for a terminal
+        /// still unconfirmed sends INIT right away.
         /// </summary>
         internal void RegisterTerminalId(string terminalId)
         {
             if(terminalIdsInitialized.ContainsKey(terminalId) == false)
             {
                 terminalIdsInitialized[terminalId] = false;
+                if (Connected) SendInitCommand(terminalId);
             }
             else if(terminalIdsInitialized[terminalId] == false)
             {

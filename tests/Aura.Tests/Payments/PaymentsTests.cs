@@ -26,14 +26,20 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
     public async Task InitializeAsync()
     {
         await fixture.SignInDeviceAsync();
-        (await SendAsync(HttpMethod.Post, "Payments/RefreshSettings")).EnsureSuccessStatusCode();
     }
 
     public Task DisposeAsync() => Task.CompletedTask;
 
     [Fact]
-    public async Task RefreshSettingsStoresTheStoresPaymentMethods()
+    public async Task RefreshSettingsStoresTheStoresPaymentMethodsAndInitialisesANewTillAtOnce()
     {
+        // A till added at the cloud after start: its terminal is first registered on the client
+        // that the service's own refresh already connected.
+        var data = fixture.StandInServices.GetRequiredService<StandIn.State>().Data;
+        data.ESocket.Terminals["T0000003"] = "EFT000000000003";
+        data.Stores[0].PaymentMethods[PaymentMethod.EftCorp].TillConfiguration[3] = new() { ["TerminalId"] = "T0000003" };
+        (await SendAsync(HttpMethod.Post, "Payments/RefreshSettings")).EnsureSuccessStatusCode();
+
         using var scope = fixture.Services.CreateScope();
         var settings = scope.ServiceProvider.GetRequiredService<SettingsContext>();
 
@@ -43,6 +49,7 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
         Assert.StartsWith(fixture.StandInUrl, card!.StoreConfiguration["BaseUrl"]);
         Assert.NotNull(await settings.GetPaymentConfigurationAsync(PaymentMethod.PesaPal_MPESA));
         Assert.Equal("T0000001", eft!.TillConfiguration[1]["TerminalId"]);
+        Assert.Equal(PaymentStatus.Completed, (await PayAsync(PaymentMethod.EftCorp, "7.00", till: 3)).PaymentStatus);
     }
 
     [Fact]
@@ -247,14 +254,14 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
 
     static AddPaymentStepRequest Step(params (string Name, string Value)[] fields) => new() { Fields = fields.ToDictionary(x => x.Name, x => x.Value) };
 
-    static CreatePaymentTransactionRequest Create(PaymentMethod method, Dictionary<int, AddPaymentStepRequest>? steps = null, string? invoice = null) =>
-        new() { PaymentMethod = method, OrderNumber = "O-1", TillId = 1, InvoiceNumber = invoice, Steps = steps };
+    static CreatePaymentTransactionRequest Create(PaymentMethod method, Dictionary<int, AddPaymentStepRequest>? steps = null, string? invoice = null, int till = 1) =>
+        new() { PaymentMethod = method, OrderNumber = "O-1", TillId = till, InvoiceNumber = invoice, Steps = steps };
 
     /// <summary>Creates the payment, adds step 1 as the POS does and long-polls until the provider has answered.</summary>
-    async Task<PaymentStepStatus> PayAsync(PaymentMethod method, string amount, string phone = "", string? reference = null, string? invoice = null)
+    async Task<PaymentStepStatus> PayAsync(PaymentMethod method, string amount, string phone = "", string? reference = null, string? invoice = null, int till = 1)
     {
         reference ??= NewReference();
-        await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference, Create(method, invoice: invoice));
+        await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference, Create(method, invoice: invoice, till: till));
         var step = phone == "" ? Step(("Amount", amount)) : Step(("Cellnumber", phone), ("Amount", amount));
         var status = await JsonAsync<PaymentStepStatus>(HttpMethod.Post, Route + $"payment/{reference}/step/1", step);
         for (var i = 0; i < 20 && status.NextStep != null; i++)
