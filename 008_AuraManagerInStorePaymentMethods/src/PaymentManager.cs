@@ -323,7 +323,7 @@ public class PaymentManager
         var storePattern = EscapeLikePattern(storeId);
         var transactions = this.paymentsDb.PaymentTransactions.Where(x => EF.Functions.Like(x.StoreId, storePattern, "\\") && x.DeviceInvoiceNumber == invoiceNumber);
         var transactionList = new List<InvoicePayment>();
-        foreach (var transaction in transactions)
+        foreach (var transaction in await transactions.ToListAsync())
         {
             if (!transaction.IsSettled.HasValue && transaction.PaymentStatusId == (int)PaymentStatus.Completed)
             {

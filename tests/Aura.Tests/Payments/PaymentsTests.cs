@@ -55,9 +55,25 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
     [Fact]
     public async Task CreateRunsEveryStepItCarriesInOrder()
     {
+        // The stand-in's gateway answers no one while its gate is held, so the card sale is still
+        // open when the create loop comes to step 2.
+        var state = fixture.StandInServices.GetRequiredService<StandIn.State>();
+        using var taken = new ManualResetEventSlim();
+        using var release = new ManualResetEventSlim();
+        var holder = new Thread(() => { lock (state.Gate) { taken.Set(); release.Wait(); } });
+        holder.Start();
+        taken.Wait();
         var reference = NewReference();
-        await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference,
-            Create(PaymentMethod.PesaPal_Card, new() { [1] = Step(("Amount", "12.50")), [2] = Step() }));
+        try
+        {
+            await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference,
+                Create(PaymentMethod.PesaPal_Card, new() { [1] = Step(("Amount", "12.50")), [2] = Step() }));
+        }
+        finally
+        {
+            release.Set();
+            holder.Join();
+        }
 
         using var scope = fixture.Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<PaymentsContext>();
