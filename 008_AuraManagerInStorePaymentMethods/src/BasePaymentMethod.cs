@@ -207,7 +207,7 @@ namespace Aura.Manager.Instore.PaymentMethods
             {
                 throw new ApiException(HttpStatusCode.NotFound, "Payment not found");
             }
-            if (payment.PaymentStatusId is ((int)PaymentStatus.Completed) or ((int)PaymentStatus.Cancelled))
+            if (payment.PaymentStatusId is ((int)PaymentStatus.Completed) or ((int)PaymentStatus.Cancelled) or ((int)PaymentStatus.Failed) or ((int)PaymentStatus.Reversed))
             {
                 throw new ApiException(HttpStatusCode.BadRequest, $"Payment {payment.PaymentTransactionReference} is currently in state {(PaymentStatus)payment.PaymentStatusId} and cannot be modified");
             }
@@ -273,7 +273,7 @@ namespace Aura.Manager.Instore.PaymentMethods
             await RequireSyncAsync(payment);
             if (!currentStep.CompletedSuccessfully)
             {
-                return await GetPaymentStepStatusAsync(payment);
+                return await FailPaymentAsync(payment, request.FailureReason);
             }
             // The required-field check is also case-insensitive. It runs only for steps the client
             // reported as successful.
@@ -469,7 +469,7 @@ namespace Aura.Manager.Instore.PaymentMethods
         }
 
         /// <summary>
-        /// Masks a value for display. Values under 6 characters are fully starred, for example
+        /// Masks a value for display. Values under 9 characters are fully starred, for example
         /// "12345" becomes "*****". Values of 11 or more characters keep the first 6 and last 4,
         /// for example 12 characters become 6 shown, 2 stars and 4 shown. Empty or whitespace input
         /// gives "".
@@ -481,7 +481,7 @@ namespace Aura.Manager.Instore.PaymentMethods
                 return "";
             }
 
-            if (str.Length < 6)
+            if (str.Length < 9)
             {
                 return new String('*', str.ToCharArray().Select(x => '*').ToArray().Length);
             }

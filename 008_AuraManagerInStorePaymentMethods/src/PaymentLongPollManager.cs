@@ -59,6 +59,10 @@ public class PaymentLongPollManager
         var watcherList = watchers.GetOrAdd(key, x => new ConcurrentBag<SemaphoreSlim>());
         watcher = new SemaphoreSlim(0);
         watcherList.Add(watcher);
+        // Looked up again now that the watcher is in the bag: a SetResult that ran between the
+        // first lookup and the Add found no watcher to release.
+        if (results.TryGetValue(key, out result))
+            return new PollResult<int, PaymentStatus>(key, result);
         // A release followed by a ClearResult still yields no result, so the second lookup is
         // needed as well as the signal.
         if (await watcher.WaitAsync(timeoutms.Value) && results.TryGetValue(key, out result))

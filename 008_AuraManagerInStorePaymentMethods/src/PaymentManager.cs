@@ -127,6 +127,8 @@ public class PaymentManager
 
         // Fetch the configured method so we can find the step that they are requesting to execute 
         var method = await this.settingsDb.GetPaymentConfigurationAsync((PaymentMethod)payment.PaymentMethodId);
+        if (method == null)
+            throw new ApiException(HttpStatusCode.Unauthorized, $"Payment method {(PaymentMethod)payment.PaymentMethodId} is not available");
 
         // Create the correct payment method
         BasePaymentMethod paymentMethod = this.paymentMethodFactory.CreatePaymentMethod((PaymentMethod)payment.PaymentMethodId, this.http);

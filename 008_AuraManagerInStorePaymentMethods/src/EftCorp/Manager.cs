@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using System.Collections.Concurrent;
 using System.Net;
 using System.Text.Json;
 
@@ -127,6 +128,15 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
         /// <returns></returns>
         private async Task OnMessageReceived(eSocketPOSClient client, Interface message)
         {
+            // Card number and track data are masked before anything is logged, serialized or
+            // stored, so the log, step output, ExtraData, response rows and receipt data never hold
+            // the full values.
+            if (message.Transaction is not null)
+            {
+                message.Transaction.CardNumber = Mask(message.Transaction.CardNumber);
+                message.Transaction.Track2 = Mask(message.Transaction.Track2);
+            }
+
             logger.LogDebug("EFTCorp integration at store {storeId} received response from eSocketPOS: {@response}", storeId, message);
 
             // Dispatch each part of the message to its handler.
@@ -169,12 +179,6 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
                 logger.LogWarning("Payment transaction at store id {storeId} with ID {transactionId} not found for eSocketPOS transaction response {@transaction}", storeId, transaction.TransactionId, transaction);
                 return;
             }
-
-            // Card number and track data are masked before anything is serialized or stored, so
-            // the step output, ExtraData, response rows and receipt data never hold the full
-            // values.
-            transaction.CardNumber = Mask(transaction.CardNumber);
-            transaction.Track2 = Mask(transaction.Track2);
 
             var currentStep = await paymentsDb.PaymentTransactionSteps.FindAsync(paymentTransaction.CurrentPaymentTransactionStepId);
             currentStep!.OutputData = JsonSerializer.Serialize(transaction);
@@ -331,7 +335,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             client.Disconnect();
             // The client is removed and unhooked so the next InitializeAsync creates a fresh
             // connection for this address.
-            clientsByServerAddress.Remove(client.ServerAddress);
+            clientsByServerAddress.TryRemove(client.ServerAddress, out _);
             client.OnError -= OnSocketError;
             client.OnMessageReceived -= OnMessageReceived;
         }
@@ -470,7 +474,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
 
         private IServiceScopeFactory serviceScopeFactory;
         private static SemaphoreSlim semaphore = new(1, 1);
-        private static Dictionary<string, eSocketPOSClient> clientsByServerAddress = new();
+        private static ConcurrentDictionary<string, eSocketPOSClient> clientsByServerAddress = new();
         private static Dictionary<int, string> serverAddressesByTill = new();
         private static Dictionary<int, string> terminalIdsByTill = new();
     }

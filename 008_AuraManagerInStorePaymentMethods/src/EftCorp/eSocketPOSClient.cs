@@ -275,7 +275,8 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
 
             var responseData = Encoding.UTF8.GetString(buffer[msgOffset..endTag]);
 
-            _logger.LogInformation("Received response from eSocketPOS: {ResponseData}", responseData);
+            // Only the length is logged: the frame may carry the full card number and track data.
+            _logger.LogInformation("Received response of {Length} bytes from eSocketPOS", msgLength);
             var ser = new XmlSerializer(typeof(Interface));
             var response = ser.Deserialize(new StringReader(responseData)) as Interface;
 
@@ -313,9 +314,9 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
                 }
                 finally
                 {
-                    // Drops every registered terminal, so each one must be registered again after
-                    // a reconnect.
-                    terminalIdsInitialized.Clear();
+                    // Every registered terminal is kept but marked uninitialized, so a reconnect
+                    // sends INIT for each one again.
+                    foreach (var terminalId in terminalIdsInitialized.Keys) terminalIdsInitialized[terminalId] = false;
                     socket.Close();
                     socket = null;
                 }

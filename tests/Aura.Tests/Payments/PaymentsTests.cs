@@ -115,6 +115,26 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
         var stored = string.Join("|", (await db.PaymentTransactionResponseData.Where(x => x.PaymentTransactionId == payment.Id).ToListAsync()).Select(x => x.Value))
             + payment.ExtraData + (await db.PaymentTransactionEvents.SingleAsync(x => x.PaymentTransactionId == payment.Id)).ExtraData;
         Assert.DoesNotContain("4761739001010010", stored);
+        foreach (var log in Directory.GetFiles("logs", "aura*.log"))
+        {
+            using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            Assert.DoesNotContain("4761739001010010", await reader.ReadToEndAsync());
+        }
+    }
+
+    [Theory]
+    [InlineData("1234567", "*******")]
+    [InlineData("12345678", "********")]
+    public void ShortValuesAreMaskedWhole(string value, string masked)
+    {
+        Assert.Equal(masked, new MaskingMethod().MaskOf(value));
+    }
+
+    class MaskingMethod() : BasePaymentMethod(null!, null!, null!, null!, null!)
+    {
+        public override PaymentMethod Method => PaymentMethod.EftCorp;
+        protected override Task<PaymentStepStatus> OnHandlePaymentStepAsync(PaymentTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId) => throw new NotSupportedException();
+        public string MaskOf(string value) => Mask(value);
     }
 
     [Theory]
@@ -231,6 +251,24 @@ public class PaymentsTests(ServiceFixture fixture) : IAsyncLifetime
 
         Assert.Equal(HttpStatusCode.BadRequest, again.StatusCode);
         Assert.Contains("currently in step 2", await again.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task StepThatReportsAFailureEndsThePaymentWithItsReason()
+    {
+        var reference = NewReference();
+        await JsonAsync<CreatePaymentTransactionResponse>(HttpMethod.Post, Route + reference, Create(PaymentMethod.PesaPal_Card));
+        var polling = JsonAsync<PaymentStepStatus>(HttpMethod.Get, Route + $"payment/{reference}/1?timeout=20000");
+        await Task.Delay(300);
+
+        var failed = await JsonAsync<PaymentStepStatus>(HttpMethod.Post, Route + $"payment/{reference}/step/1", new AddPaymentStepRequest { Fields = new(), FailureReason = "Customer left" });
+
+        Assert.Equal(PaymentStatus.Failed, failed.PaymentStatus);
+        Assert.Equal("Customer left", failed.FailureReason);
+        Assert.Null(failed.NextStep);
+        Assert.True((await Task.WhenAny(polling, Task.Delay(10000))) == polling);
+        var again = await SendAsync(HttpMethod.Post, Route + $"payment/{reference}/step/1", Step(("Amount", "5")));
+        Assert.Equal(HttpStatusCode.BadRequest, again.StatusCode);
     }
 
     [Theory]

@@ -127,6 +127,18 @@ public class DeviceTests
     }
 
     [Fact]
+    public async Task OtherOriginsMayCallButNotWithCredentials()
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, "/Register");
+        request.Headers.Add("Origin", "http://till.example");
+
+        var response = await service.Client.SendAsync(request);
+
+        Assert.Equal("*", Assert.Single(response.Headers.GetValues("Access-Control-Allow-Origin")));
+        Assert.False(response.Headers.Contains("Access-Control-Allow-Credentials"));
+    }
+
+    [Fact]
     public async Task RegisterPageRegistersThroughTheApi()
     {
         var page = await service.Client.GetStringAsync("/Register");

@@ -81,8 +81,7 @@ namespace Aura.Service.InStore
             app.UseCors(x => x
             .AllowAnyMethod()
             .AllowAnyHeader()
-            .SetIsOriginAllowed(origin => true) // allow any origin 
-            .AllowCredentials()); // allow credentials 
+            .AllowAnyOrigin()); // allow any origin, without credentials: the POS sends its token as a header
 
             app.UseAuthorization();
 

@@ -8,7 +8,7 @@ namespace Aura.Service.InStore.Services
     public class AuthTokenRefreshService : Microsoft.Extensions.Hosting.BackgroundService
     {
         ILogger<AuthTokenRefreshService> logger;
-        AuthenticationManager manager;
+        IServiceScopeFactory scopeFactory;
 
         public AuthTokenRefreshService(
             ILogger<AuthTokenRefreshService> logger,
@@ -16,8 +16,7 @@ namespace Aura.Service.InStore.Services
         {
             this.logger = logger;
 
-            var scope = scopeFactory.CreateScope();
-            this.manager = scope.ServiceProvider.GetRequiredService<AuthenticationManager>();
+            this.scopeFactory = scopeFactory;
         }
 
         protected override async Task ExecuteAsync(CancellationToken stoppingToken)
@@ -26,7 +25,8 @@ namespace Aura.Service.InStore.Services
             {
                 try
                 {
-                    await manager.AuthenticateAsync();
+                    using var scope = scopeFactory.CreateScope();
+                    await scope.ServiceProvider.GetRequiredService<AuthenticationManager>().AuthenticateAsync();
                 }
                 catch (Exception ex)
                 {

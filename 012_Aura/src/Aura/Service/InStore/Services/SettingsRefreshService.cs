@@ -34,7 +34,7 @@ namespace Aura.Service.InStore.Services
 
             while (!stoppingToken.IsCancellationRequested)
             {
-                var scope = scopeFactory.CreateScope();
+                using var scope = scopeFactory.CreateScope();
                 var logger = scope.ServiceProvider.GetRequiredService<ILogger<SettingsRefreshService>>();
                 var settingsDb = scope.ServiceProvider.GetRequiredService<SettingsContext>();
 
