@@ -41,6 +41,7 @@ public class GatewayCrudController<TManager, TEntitySummary, TCreateRequest, TCr
     [HttpGet("{id:int}")]
     public virtual async Task<ActionResult<TEntitySummary>> ViewAsync([FromQuery] TListArgs args)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         var response = await Manager.ViewAsync(AuthToken, args);
         return Ok(response);
     }
@@ -48,6 +49,7 @@ public class GatewayCrudController<TManager, TEntitySummary, TCreateRequest, TCr
     [HttpPut("{id:int}")]
     public virtual async Task<ActionResult<TUpdateResponse>> UpdateAsync([FromQuery] TUpdateArgs args, TUpdateRequest request)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         var response = await Manager.UpdateAsync(AuthToken, args, request);
         return Ok(response);
     }
@@ -55,6 +57,7 @@ public class GatewayCrudController<TManager, TEntitySummary, TCreateRequest, TCr
     [HttpDelete("{id:int}")]
     public virtual async Task<ActionResult> DeleteAsync([FromQuery] TUpdateArgs args)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         await Manager.DeleteAsync(AuthToken, args);
         return Ok();
     }

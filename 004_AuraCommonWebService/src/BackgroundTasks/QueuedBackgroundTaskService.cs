@@ -32,8 +32,8 @@ public class QueuedBackgroundTaskService<TDbContext, TReadOnlyDbContext> : Backg
             var workItem = await TaskQueue.DequeueAsync(stoppingToken);
             try
             {
-                // Fire and forget
-                await Task.Factory.StartNew(async () =>
+                // Fire and forget; a work item that faults is logged when it ends
+                var work = await Task.Factory.StartNew(async () =>
                 {
                     using var scope = _scopeFactory.CreateScope();
                     var dbContext = scope.ServiceProvider.GetRequiredService<TDbContext>();
@@ -41,6 +41,8 @@ public class QueuedBackgroundTaskService<TDbContext, TReadOnlyDbContext> : Backg
                     using var logScope = _logger.BeginScope(thisType);
                     await workItem(dbContext, readOnlyDbContext, _logger, scope, stoppingToken);
                 }, stoppingToken, TaskCreationOptions.None, TaskScheduler.Default);
+                _ = work.ContinueWith(t => _logger.LogError(t.Exception.InnerException, "Error occurred executing {workItemMethod} at {workItemTarget}",
+                    workItem.Method, workItem.Target), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {

@@ -13,11 +13,14 @@ public class LongPollManager<TKey, TValue>
     public void SetResult(TKey key, TValue value)
     {
         results[key] = value;
-        if (watchers.TryGetValue(key, out var bag))
+        lock (watchers)
         {
-            while (bag.TryTake(out var sem))
+            if (watchers.TryRemove(key, out var bag))
             {
-                sem.Release();
+                while (bag.TryTake(out var sem))
+                {
+                    sem.Release();
+                }
             }
         }
     }
@@ -49,13 +52,34 @@ public class LongPollManager<TKey, TValue>
         {
             return new PollResult<TKey,TValue>(key, value);
         }
-        var list = watchers.GetOrAdd(key, (x) => new ConcurrentBag<SemaphoreSlim>());
-        s = new SemaphoreSlim(0);
-        list.Add(s);
+        ConcurrentBag<SemaphoreSlim> list;
+        lock (watchers)
+        {
+            // SetResult may have run since the look-up above, and would then have found no watcher
+            if (results.TryGetValue(key, out value))
+            {
+                return new PollResult<TKey,TValue>(key, value);
+            }
+            list = watchers.GetOrAdd(key, (x) => new ConcurrentBag<SemaphoreSlim>());
+            s = new SemaphoreSlim(0);
+            list.Add(s);
+        }
 
         if (await s.WaitAsync(timeoutms!.Value) && results.TryGetValue(key, out value))
         {
             return new PollResult<TKey,TValue>(key, value);
+        }
+
+        lock (watchers)
+        {
+            // The watcher leaves its key's bag, and an empty bag leaves the watchers
+            var others = list.Where(x => x != s).ToList();
+            list.Clear();
+            others.ForEach(list.Add);
+            if (list.IsEmpty)
+            {
+                watchers.TryRemove(new KeyValuePair<TKey, ConcurrentBag<SemaphoreSlim>>(key, list));
+            }
         }
 
         return new PollResult<TKey,TValue>(key);

@@ -88,7 +88,7 @@ public class ExceptionHandlingMiddleware
         {
             logger.LogError(ex, "Request path {path}, correlation-id {CorrelationId}: {errorMessage}", context.Request.Path, correlationId, ex.Message);
             context.Response.StatusCode = 500;
-            context.Response.ContentType = context.Response.ContentType ?? (ex.Message.StartsWith('{') ? "application/json" : "text/plain");
+            context.Response.ContentType = context.Response.ContentType ?? "text/plain";
             await context.Response.WriteAsync(GetErrorMessage(ex, correlationId, true));
             UnhandledExceptionCount.Inc();
         }

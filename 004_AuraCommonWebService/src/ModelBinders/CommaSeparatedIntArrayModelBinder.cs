@@ -50,7 +50,9 @@ public class CommaSeparatedIntArrayModelBinder : IModelBinder
             }
         }
 
-        bindingContext.Result = ModelBindingResult.Success(intValues.ToArray());
+        bindingContext.Result = ModelBindingResult.Success(bindingContext.ModelType == typeof(int?[])
+            ? intValues.Select(x => (int?)x).ToArray()
+            : intValues.ToArray());
         return Task.CompletedTask;
     }
 }

@@ -1,6 +1,7 @@
 using AuraCloudInterface.Base;
 using IntegrationInterface.PosUsers;
 using System;
+using System.Text.Json.Serialization;
 
 namespace AuraCloudInterface.PosUsers;
 
@@ -24,6 +25,7 @@ public class PosUserSummary : EntityNameSummary
     /// a second public property.
     /// </summary>
     [Obsolete("Use PosUserType instead.")]
+    [JsonInclude]
     private PosUserType EmployeeType { set => PosUserType = value; }
 
     public int UserId { get; set; }

@@ -97,6 +97,7 @@ public abstract class BaseEntityController<TEntityService, TEntity, TEntitySumma
     [HttpGet("{id:int}")]
     public virtual async Task<ActionResult<TEntitySummary>> ViewAsync([FromQuery] TListArgs args)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         var response = await EntityService.ViewAsync(args);
         return Ok(response);
     }
@@ -105,6 +106,7 @@ public abstract class BaseEntityController<TEntityService, TEntity, TEntitySumma
     public virtual async Task<ActionResult<TUpdateResponse>> UpdateAsync([FromQuery] TCreateOrUpdateArgs args,
         [FromBody] TCreateOrUpdateRequest request)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         var response = await EntityService.UpdateAsync(args, request);
         return Ok(response);
     }
@@ -112,6 +114,7 @@ public abstract class BaseEntityController<TEntityService, TEntity, TEntitySumma
     [HttpDelete("{id:int}")]
     public virtual async Task<ActionResult> DeleteAsync([FromQuery] TCreateOrUpdateArgs args)
     {
+        args.Id = Convert.ToInt32(RouteData.Values["id"]);
         await EntityService.DeleteAsync(args);
         return Ok();
     }

@@ -139,6 +139,7 @@ public class MenuUpdateStockItem {
         }
     }
     
+    [System.Xml.Serialization.XmlElementAttribute("Canbemanufactured")]
     public string CanBeManufactured {
         get {
             return this.canbemanufacturedField;
