@@ -199,9 +199,9 @@ namespace Aura.Common
             }
             else
             {
-                // Integer division plus one counts the partial tail as its own chunk. For example,
-                // 120000 / 50000 = 2, plus 1 gives 3.
-                int numChunks = (serializedRequest.Length / maxLength) + 1;
+                // Division rounded up counts the partial tail as its own chunk. For example,
+                // 120000 characters give 3 chunks and 100000 give 2.
+                int numChunks = (serializedRequest.Length + maxLength - 1) / maxLength;
                 for (int i = 0; i < numChunks; i++)
                 {
                     // Each pass logs the first maxLength characters and then drops them, so the
@@ -234,9 +234,9 @@ namespace Aura.Common
             }
             else
             {
-                // Integer division plus one gives the chunk count including the partial tail, e.g.
-                // 75000 characters gives 2 chunks of 50000 and 25000.
-                int numChunks = (response.Length / maxLength) + 1;
+                // Division rounded up gives the chunk count including the partial tail, e.g.
+                // 75000 characters gives 2 chunks of 50000 and 25000, and 100000 gives 2 of 50000.
+                int numChunks = (response.Length + maxLength - 1) / maxLength;
                 for (int i = 0; i < numChunks; i++)
                 {
                     // Same chunking as LogRequest: each pass takes the head of the remaining text

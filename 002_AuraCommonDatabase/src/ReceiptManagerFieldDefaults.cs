@@ -119,7 +119,7 @@ public static partial class ReceiptManagerFieldDefaults
                 { Type = ReceiptFieldTypes.Label, Alignment = ReceiptFieldAlignments.Center, Prefix = "Customer", ConditionalUpon = "CustomerName" },
             new Field(++counter) { Name = "CustomerName", ConditionalUpon = "CustomerName" },
             new Field(++counter) { Name = "", ConditionalUpon = "CustomerName" },
-            new Field(++counter) { Name = "CustomerPhone" },
+            new Field(++counter) { Name = "CustomerPhone", ConditionalUpon = "CustomerName" },
             new Field(++counter) { Name = "CustomerAddress", ConditionalUpon = "CustomerName" },
             new Field(++counter) { Name = "CustomerAddress1", ConditionalUpon = "CustomerName" },
             new Field(++counter) { Name = "CustomerAddress2", ConditionalUpon = "CustomerName" },

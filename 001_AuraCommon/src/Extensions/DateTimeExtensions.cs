@@ -62,7 +62,7 @@ namespace Aura.Common.Extensions
         }
 
         /// <summary>
-        /// True only when the value, cut to the minute, is before the current UTC minute. The input
+        /// True only when the value, cut to the minute, is after the current UTC minute. The input
         /// is read as UTC whatever its Kind, and the current minute gives false.
         /// </summary>
         public static bool IsFutureDateValid(this DateTime dateTime)
@@ -70,7 +70,7 @@ namespace Aura.Common.Extensions
             var utcNow = DateTime.UtcNow;
             var providedDateTimeWithoutSeconds = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, dateTime.Hour, dateTime.Minute, 0);
             var currentDateTimeWithoutSeconds = new DateTime(utcNow.Year, utcNow.Month, utcNow.Day, utcNow.Hour, utcNow.Minute, 0);
-            return providedDateTimeWithoutSeconds < currentDateTimeWithoutSeconds;
+            return providedDateTimeWithoutSeconds > currentDateTimeWithoutSeconds;
         }
     }
 }

@@ -48,7 +48,7 @@ namespace Aura.Common.Extensions
         public static T ThrowTest<T>(this T obj, Func<T, object?> selector, string errorMessage)
             where T : class
         {
-            if (selector.Target != null) return obj;
+            if (selector(obj) != null) return obj;
             throw new ArgumentNullException(nameof(selector.Target), errorMessage);
         }
     }

@@ -134,7 +134,9 @@ namespace Aura.Common.Extensions
                 end = csv.IndexOf(split, start);
             }
 
-            values.Add(csv.Substring(start));
+            // A last field in quotes loses them too, so a,"b" gives [a, b].
+            var close = start < csv.Length - 1 && csv[start] == '"' ? csv.IndexOf('"', start + 1) : -1;
+            values.Add(close > -1 ? csv.Substring(start + 1, close - start - 1) : csv.Substring(start));
             return values;
         }
 

@@ -80,7 +80,7 @@ public static class DbContextExtensions
         // inside its delegate, which is why the transaction is begun here.
         await db.Database.CreateExecutionStrategy().ExecuteAsync(async () =>
         {
-            var transaction = await db.Database.BeginTransactionAsync();
+            await using var transaction = await db.Database.BeginTransactionAsync();
 
             try
             {
@@ -188,15 +188,16 @@ ALTER TABLE `{database}`.`{table}`
     }
     
     /// <summary>
-    /// Opens the connection when needed and leaves it open. With inTransaction the command gets its
-    /// own transaction on the raw connection, committed on success and rolled back on failure; the
+    /// Opens the connection when needed and leaves it open. Inside a transaction the context has
+    /// open, the command joins it. Otherwise, with inTransaction the command gets its own
+    /// transaction on the raw connection, committed on success and rolled back on failure; the
     /// exception is always rethrown after logging.
     /// </summary>
     public static async Task ExecuteSqlAsync(this DbContext db, string sql, ILogger? logger, bool inTransaction = true, 
         int? timeoutSeconds = null)
     {
         var connection = db.Database.GetDbConnection();
-        var command = connection.CreateCommand();
+        await using var command = connection.CreateCommand();
         command.CommandText = sql;
 
         // A null timeout keeps the provider's default command timeout.
@@ -210,6 +211,8 @@ ALTER TABLE `{database}`.`{table}`
             await connection.OpenAsync();
         }
 
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
+        inTransaction &= command.Transaction == null;
         if (inTransaction) 
         {
             var transaction = await connection.BeginTransactionAsync();
@@ -235,12 +238,20 @@ ALTER TABLE `{database}`.`{table}`
             
             throw;
         }
+        finally
+        {
+            if (inTransaction)
+            {
+                await command.Transaction!.DisposeAsync();
+            }
+        }
     }
 
     public static async Task<bool> DoesSprocExistAsync(this DbContext db, string database, string sprocName)
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.routines 
 WHERE ROUTINE_SCHEMA = @database
@@ -278,6 +289,7 @@ WHERE ROUTINE_SCHEMA = @database
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.VIEWS
 WHERE 
@@ -315,6 +327,7 @@ AND TABLE_NAME = @view";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.TABLES 
 WHERE 
@@ -368,6 +381,7 @@ AND TABLE_NAME = @table";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.COLUMNS 
 WHERE 
@@ -417,6 +431,7 @@ AND COLUMN_NAME = @column";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT CHARACTER_MAXIMUM_LENGTH FROM information_schema.COLUMNS 
 WHERE 
@@ -477,6 +492,7 @@ AND COLUMN_NAME = @column";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COLUMN_TYPE FROM information_schema.COLUMNS 
 WHERE 
@@ -521,6 +537,7 @@ AND COLUMN_NAME = @column";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.COLUMNS 
 WHERE 
@@ -569,6 +586,7 @@ AND IS_NULLABLE = 'YES'";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"SELECT COUNT(*) 
 FROM information_schema.TABLE_CONSTRAINTS
 WHERE CONSTRAINT_SCHEMA = @database
@@ -611,6 +629,7 @@ WHERE CONSTRAINT_SCHEMA = @database
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.REFERENTIAL_CONSTRAINTS
 WHERE CONSTRAINT_SCHEMA = @database
@@ -658,6 +677,7 @@ AND CONSTRAINT_NAME = @constraint";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"SELECT COUNT(*) FROM information_schema.STATISTICS
 WHERE table_schema = @database AND table_name = @table AND index_name = @index";
         
@@ -698,6 +718,7 @@ WHERE table_schema = @database AND table_name = @table AND index_name = @index";
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COLLATION_NAME 
 FROM INFORMATION_SCHEMA.COLUMNS
@@ -740,6 +761,7 @@ WHERE TABLE_SCHEMA = @database AND TABLE_NAME = @table AND COLUMN_NAME = @column
     {
         var connection = db.Database.GetDbConnection();
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*)
 FROM INFORMATION_SCHEMA.COLUMNS

@@ -144,7 +144,8 @@ public class PatchBuilder<TEntity, TRequestModel>
                     .Select(p => new PropertyValidationInfo(
                         p.Name,
                         p.PropertyType,
-                        p.PropertyType.IsGenericType
+                        !p.PropertyType.IsValueType
+                        || p.PropertyType.IsGenericType
                         && p.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>),
                         p.GetCustomAttributes<ValidationAttribute>().ToArray()
                     ))

@@ -92,11 +92,10 @@ public static class DbContextExtensions
         await strategy.ExecuteAsync(async () =>
         {
             // Begin a transaction inside the execution strategy
-            var transaction = await db.Database.BeginTransactionAsync();
+            await using var transaction = await db.Database.BeginTransactionAsync();
             try
             {
-                // Statements run through ExecuteSqlAsync open their own transaction on the
-                // connection, not this one.
+                // Statements run through ExecuteSqlAsync join this transaction.
                 await func.Invoke();
 
                 // Perform the transaction
@@ -258,7 +257,7 @@ ALTER TABLE `{database}`.`{table}`
         // Uses the context's own connection, opening it if needed, and leaves it open afterwards.
         var connection = db.Database.GetDbConnection();
 
-        var command = connection.CreateCommand();
+        await using var command = connection.CreateCommand();
         command.CommandText = sql;
         if (timeoutSeconds.HasValue)
         {
@@ -270,9 +269,11 @@ ALTER TABLE `{database}`.`{table}`
             await connection.OpenAsync();
         }
 
-        // When inTransaction is false the statement runs in autocommit mode. The transaction here
-        // is started on the raw connection and is separate from any transaction EF Core is
-        // tracking.
+        // Inside a transaction the context has open, the statement joins it and leaves commit and
+        // rollback to its owner. Otherwise, when inTransaction is false the statement runs in
+        // autocommit mode, and when true it gets its own transaction on the raw connection.
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
+        inTransaction &= command.Transaction == null;
         if (inTransaction)
         {
             // Start a new transaction
@@ -305,6 +306,13 @@ ALTER TABLE `{database}`.`{table}`
 
             throw;
         }
+        finally
+        {
+            if (inTransaction)
+            {
+                await command.Transaction!.DisposeAsync();
+            }
+        }
     }
 
     /// <summary>
@@ -319,6 +327,7 @@ ALTER TABLE `{database}`.`{table}`
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.routines 
 WHERE ROUTINE_SCHEMA = @database
@@ -363,6 +372,7 @@ WHERE ROUTINE_SCHEMA = @database
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.VIEWS
 WHERE 
@@ -400,6 +410,7 @@ AND TABLE_NAME = @view";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.TABLES 
 WHERE 
@@ -456,6 +467,7 @@ AND TABLE_NAME = @table";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.COLUMNS 
 WHERE 
@@ -501,6 +513,7 @@ AND COLUMN_NAME = @column";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT CHARACTER_MAXIMUM_LENGTH FROM information_schema.COLUMNS 
 WHERE 
@@ -564,6 +577,7 @@ AND COLUMN_NAME = @column";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COLUMN_TYPE FROM information_schema.COLUMNS
 WHERE
@@ -609,6 +623,7 @@ AND COLUMN_NAME = @column";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.COLUMNS 
 WHERE 
@@ -654,6 +669,7 @@ AND IS_NULLABLE = 'YES'";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
             SELECT COUNT(*) FROM information_schema.COLUMNS 
             WHERE 
@@ -714,6 +730,7 @@ AND IS_NULLABLE = 'YES'";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"SELECT COUNT(*) 
 FROM information_schema.TABLE_CONSTRAINTS
 WHERE CONSTRAINT_SCHEMA = @database
@@ -765,6 +782,7 @@ ALTER TABLE `{database}`.`{table}`
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*) FROM information_schema.REFERENTIAL_CONSTRAINTS
 WHERE CONSTRAINT_SCHEMA = @database
@@ -812,6 +830,7 @@ AND CONSTRAINT_NAME = @constraint";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"SELECT COUNT(*) FROM information_schema.STATISTICS
 	WHERE table_schema = @database AND table_name = @table AND index_name = @index";
 
@@ -852,6 +871,7 @@ AND CONSTRAINT_NAME = @constraint";
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         // The primary key is excluded. DISTINCT collapses the repeated rows that a composite index
         // produces.
         command.CommandText = @"
@@ -907,6 +927,7 @@ WHERE TABLE_SCHEMA = @database
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COLLATION_NAME 
 FROM INFORMATION_SCHEMA.COLUMNS
@@ -949,6 +970,7 @@ WHERE TABLE_SCHEMA = @database AND TABLE_NAME = @table AND COLUMN_NAME = @column
         var connection = db.Database.GetDbConnection();
 
         var command = connection.CreateCommand();
+        command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
         command.CommandText = @"
 SELECT COUNT(*)
 FROM INFORMATION_SCHEMA.COLUMNS
@@ -1235,6 +1257,7 @@ ADD UNIQUE INDEX UK_{table}_Name (Name);", logger);
         try
         {
             await using var command = connection.CreateCommand();
+            command.Transaction = db.Database.CurrentTransaction?.GetDbTransaction();
             command.CommandText = @"
                     SELECT PARTITION_NAME, PARTITION_DESCRIPTION
                     FROM information_schema.PARTITIONS

@@ -48,6 +48,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
                 .Select(p => new PropertyValidationInfo(
                     p.Name,
                     p.PropertyType,
+                    !p.PropertyType.IsValueType ||
                     p.PropertyType.IsGenericType &&
                     p.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>),
                     p.GetCustomAttributes<ValidationAttribute>().ToArray()))
@@ -184,7 +185,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
             }
 
             // The null check follows string parsing because a parsed string is never null;
-            // reference-type properties report IsNullable false, so null is refused for them too.
+            // reference-type properties report IsNullable true, so null clears them.
             if (value == null)
             {
                 if (!propInfo.IsNullable)
@@ -336,7 +337,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
                 {
                     var targetType = typeof(TProperty);
                     var convertType = Nullable.GetUnderlyingType(targetType) ?? targetType;
-                    typedValue = (TProperty)Convert.ChangeType(value, convertType);
+                    typedValue = value is TProperty typed ? typed : (TProperty)Convert.ChangeType(value, convertType);
                 }
             }
             catch (Exception)

@@ -146,9 +146,9 @@ namespace Aura.Database.Common.Services.Base
 				if (item is IAuditableEntity auditableEntity)
 				{
 					auditableEntity.CreatedByLoginId = AuthenticatedUser.LoginId;
-					// Creation uses local time while updates use UTC, so CreatedAt and UpdatedAt
-					// on one row are on different clocks.
-					auditableEntity.CreatedAt = DateTime.Now;
+					// Creation uses UTC as updates do, so CreatedAt and UpdatedAt on one row are
+					// on the same clock.
+					auditableEntity.CreatedAt = DateTime.UtcNow;
 				}
 
 				await dbContext.Set<TEntity>().AddAsync(item);
