@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 /// <summary>
 /// Join row linking one template field to one print style, giving many-to-many.

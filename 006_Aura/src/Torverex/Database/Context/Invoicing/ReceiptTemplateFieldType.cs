@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 /// <summary>
 /// Lookup table of field types; the collection lists the fields using each type.

@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 /// <summary>
 /// Print style; it reaches its fields only through the map rows.

@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 /// <summary>
 /// Receipt type shared by templates and by device-type template map rows.

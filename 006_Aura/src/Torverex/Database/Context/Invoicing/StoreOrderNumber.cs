@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 public class StoreOrderNumber
 {

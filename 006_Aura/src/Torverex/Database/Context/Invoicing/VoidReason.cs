@@ -1,4 +1,4 @@
-namespace Torverex.Database.Context.Invoicing;
+namespace Aura.Database.Context.Invoicing;
 
 /// <summary>
 /// Void reasons are scoped by BrandId; invoices reference them.

@@ -1,8 +1,8 @@
-using Torverex.Common.Database.Extensions;
+using Aura.Common.Database.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Configuration;
 
-namespace Torverex.Database.Context.Invoicing.Extensions;
+namespace Aura.Database.Context.Invoicing.Extensions;
 
 public static class ServiceCollectionExtensions
 {
