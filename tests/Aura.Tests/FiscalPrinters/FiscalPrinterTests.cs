@@ -2,7 +2,7 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
-using Aura.Invoicing.FiscalPrinters.IntegrationPartners.Zambia_Chrilan;
+using Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_Chrilan;
 using Aura.Manager.InStore.SettingsDb;
 using Aura.Service.InStore.FiscalPrinterDb;
 using Aura.Service.InStore.FiscalPrinterIntegrations;

@@ -1,4 +1,4 @@
-namespace Aura.Invoicing.FiscalPrinters.IntegrationPartners.Zambia_Chrilan;
+namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_Chrilan;
 
 /// <summary>
 /// Sale or refund sent to smartinv/invoice/create; refund and the refund fields tell them apart.

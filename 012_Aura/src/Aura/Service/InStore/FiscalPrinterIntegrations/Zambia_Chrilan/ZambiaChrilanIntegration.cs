@@ -1,6 +1,5 @@
 using System.Text.Json;
 using Aura.Common;
-using Aura.Invoicing.FiscalPrinters.IntegrationPartners.Zambia_Chrilan;
 using Aura.Manager.InStore.SettingsDb;
 using Aura.Service.InStore.FiscalPrinterDb;
 using IntegrationInterface.FiscalPrinter;
