@@ -7,5 +7,5 @@ dotnet build Aura.sln
 dotnet run --no-build --project stubs/StandIn &
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
-cd 012_Aura
+cd Aura.Service.InStore
 dotnet run --no-build

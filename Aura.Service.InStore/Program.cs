@@ -61,7 +61,7 @@ namespace Aura.Service.InStore
             builder.Services.AddSingleton<PaymentLongPollManager>();
 
             // Add services to the container.
-            builder.Services.AddRazorPages(options => options.RootDirectory = "/src/Aura/Service/InStore/Pages");
+            builder.Services.AddRazorPages();
             builder.Services.AddControllers();
             builder.Services.AddHttpContextAccessor();
             builder.Services.AddCors();
