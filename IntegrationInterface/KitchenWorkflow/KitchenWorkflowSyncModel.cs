@@ -45,7 +45,7 @@ public class KitchenWorkflowSyncModel : SyncModel
         // SalesChannel filters
         public ICollection<int>? SalesChannelIds { get; set; }
 
-        // TillOK filters
+        // Till filters
         public ICollection<int>? TillIds { get; set; }
     }
 
