@@ -10,7 +10,7 @@ namespace IntegrationInterface.Translations
         /// May be null, unlike the other sync models, so readers must check it before use.
         /// </summary>
         public Dictionary<string, Dictionary<int, string>>? TranslatedItems { get; set; }
-        public string SchemaVersion => $"1.2.0";
+        public string SchemaVersion => "1.2.0";
         public string? Encoding { get; set; }
         /// <summary>
         /// Nullable, so an unset code page is left for the client to choose.
