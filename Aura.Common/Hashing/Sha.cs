@@ -12,9 +12,9 @@ public static class Sha
     /// </summary>
     public static string SHA256(byte[] data, bool asHex = true)
     {
-        using var hmacsha256 = System.Security.Cryptography.SHA256.Create();
+        using var sha256 = System.Security.Cryptography.SHA256.Create();
     
-        var hashValue = hmacsha256.ComputeHash(data);
+        var hashValue = sha256.ComputeHash(data);
 
         return asHex ? BitConverter.ToString(hashValue).Replace("-", "") : Convert.ToBase64String(hashValue);
     }
@@ -31,8 +31,8 @@ public static class Sha
     /// </summary>
     public static string SHA512(byte[] data)
     {
-        using var hmacsha512 = System.Security.Cryptography.SHA512.Create();
-        return BitConverter.ToString(hmacsha512.ComputeHash(data)).Replace("-", "");
+        using var sha512 = System.Security.Cryptography.SHA512.Create();
+        return BitConverter.ToString(sha512.ComputeHash(data)).Replace("-", "");
     }
 
     public static string SHA512(string data)
