@@ -125,9 +125,9 @@ namespace Aura.Common.Extensions
             // {5, 5} adds one item when the id is set.
             foreach (var srcId in srcIds.Where(x => !dstIds.Contains(x)))
             {
-                var mergeCategoryPredicate = Expression.Lambda<Func<TItem, bool>>(Expression.Equal(idSelector.Body, Expression.Constant(srcId, typeof(int))),
+                var predicate = Expression.Lambda<Func<TItem, bool>>(Expression.Equal(idSelector.Body, Expression.Constant(srcId, typeof(int))),
                     idSelector.Parameters);
-                var exists = dstItems.Any(mergeCategoryPredicate.Compile());
+                var exists = dstItems.Any(predicate.Compile());
 
                 if (exists == false)
                 {
