@@ -48,13 +48,13 @@ internal class AuraRedisContext : ICacheService
 
     private async Task<(bool, TValue)> GetAndDeserializeAsync<TValue>(string key)
     {
-        var obj = await _redis.GetDatabase().StringGetAsync(key);
+        var value = await _redis.GetDatabase().StringGetAsync(key);
         // A missing key and an empty string both count as a miss, so the caller falls back to the
         // default.
-        if (obj.IsNullOrEmpty)
+        if (value.IsNullOrEmpty)
             return (false, default);
 
-        return (true, JsonSerializer.Deserialize<TValue>(obj.ToString()));
+        return (true, JsonSerializer.Deserialize<TValue>(value.ToString()));
     }
 
     public async Task<long> IncrementAsync(string key, Func<Task<long>> initializer)
@@ -141,9 +141,9 @@ internal class AuraRedisContext : ICacheService
         {
             try
             {
-                var obj = await GetAndDeserializeAsync<TValue>(key);
-                if (obj.Item1)
-                    return obj.Item2;
+                var cached = await GetAndDeserializeAsync<TValue>(key);
+                if (cached.Item1)
+                    return cached.Item2;
             }
             catch (Exception e)
             {
