@@ -99,8 +99,8 @@ public partial class InvoicingContext : DbContext, IReadWriteDbContext
     public virtual DbSet<CashupDataWageExpense> CashupDataWageExpenses { get; set; }
 
     /// <summary>
-    /// The entity type here is singular and the property is plural. EF table naming uses the
-    /// configured mapping, not this property name.
+    /// The entity type here is singular and the property is plural. With no table configured for
+    /// it, EF names the table after this property, not after the type.
     /// </summary>
     public virtual DbSet<CashupDatum> CashupData { get; set; }
 
@@ -143,9 +143,9 @@ public partial class InvoicingContext : DbContext, IReadWriteDbContext
     public virtual DbSet<InvoiceExportConfiguration> InvoiceExportConfigurations { get; set; }
 
     /// <summary>
-    /// EF maps this set by its entity type, not by the property name. Queries and migrations follow
-    /// the type, so renaming only the property leaves the table mapping the same. Code that calls
-    /// this property by name would need to change with it.
+    /// The property name differs from the entity type's. With no table configured for the type, EF
+    /// names the table after this property, so renaming it would change the table mapping. Code
+    /// that calls this property by name would need to change with it.
     /// </summary>
     public virtual DbSet<InvoiceExportBrimerix> InvoiceExportEmaars { get; set; }
 
