@@ -18,21 +18,21 @@ public static class QueryExtensions
             var propValue = prop.GetValue(value);
             if (propValue != null)
             {
-                var v = propValue.ToString();
-                if (!string.IsNullOrWhiteSpace(v))
+                var queryValue = propValue.ToString();
+                if (!string.IsNullOrWhiteSpace(queryValue))
                 {
                     var fromQueryAttribute = prop.GetCustomAttribute<FromQueryAttribute>();
                     var propName = !string.IsNullOrWhiteSpace(fromQueryAttribute?.Name) ? fromQueryAttribute.Name : prop.Name;
 
                     if (prop.PropertyType == typeof(DateTime) || prop.PropertyType == typeof(DateTime?))
                     {
-                        v = $"{propValue:yyyy-MM-dd HH:mm:ss}";
+                        queryValue = $"{propValue:yyyy-MM-dd HH:mm:ss}";
                     }
                     else if (prop.PropertyType == typeof(DateTimeOffset) || prop.PropertyType == typeof(DateTimeOffset?))
                     {
-                        v = ((DateTimeOffset)propValue).ToString("O");
+                        queryValue = ((DateTimeOffset)propValue).ToString("O");
                     }
-                    dict.Add(propName, v);
+                    dict.Add(propName, queryValue);
                 }
             }
         }

@@ -15,11 +15,11 @@ public class LongPollManager<TKey, TValue>
         results[key] = value;
         lock (watchers)
         {
-            if (watchers.TryRemove(key, out var bag))
+            if (watchers.TryRemove(key, out var keyWatchers))
             {
-                while (bag.TryTake(out var sem))
+                while (keyWatchers.TryTake(out var watcher))
                 {
-                    sem.Release();
+                    watcher.Release();
                 }
             }
         }
@@ -47,12 +47,12 @@ public class LongPollManager<TKey, TValue>
     /// <returns></returns>
     public async Task<PollResult<TKey,TValue>> Poll(TKey key, int? timeoutms = 15000)
     {
-        SemaphoreSlim? s = null;
+        SemaphoreSlim? watcher = null;
         if (results.TryGetValue(key, out TValue? value))
         {
             return new PollResult<TKey,TValue>(key, value);
         }
-        ConcurrentBag<SemaphoreSlim> list;
+        ConcurrentBag<SemaphoreSlim> keyWatchers;
         lock (watchers)
         {
             // SetResult may have run since the look-up above, and would then have found no watcher
@@ -60,12 +60,12 @@ public class LongPollManager<TKey, TValue>
             {
                 return new PollResult<TKey,TValue>(key, value);
             }
-            list = watchers.GetOrAdd(key, (x) => new ConcurrentBag<SemaphoreSlim>());
-            s = new SemaphoreSlim(0);
-            list.Add(s);
+            keyWatchers = watchers.GetOrAdd(key, (x) => new ConcurrentBag<SemaphoreSlim>());
+            watcher = new SemaphoreSlim(0);
+            keyWatchers.Add(watcher);
         }
 
-        if (await s.WaitAsync(timeoutms!.Value) && results.TryGetValue(key, out value))
+        if (await watcher.WaitAsync(timeoutms!.Value) && results.TryGetValue(key, out value))
         {
             return new PollResult<TKey,TValue>(key, value);
         }
@@ -73,12 +73,12 @@ public class LongPollManager<TKey, TValue>
         lock (watchers)
         {
             // The watcher leaves its key's bag, and an empty bag leaves the watchers
-            var others = list.Where(x => x != s).ToList();
-            list.Clear();
-            others.ForEach(list.Add);
-            if (list.IsEmpty)
+            var otherWatchers = keyWatchers.Where(x => x != watcher).ToList();
+            keyWatchers.Clear();
+            otherWatchers.ForEach(keyWatchers.Add);
+            if (keyWatchers.IsEmpty)
             {
-                watchers.TryRemove(new KeyValuePair<TKey, ConcurrentBag<SemaphoreSlim>>(key, list));
+                watchers.TryRemove(new KeyValuePair<TKey, ConcurrentBag<SemaphoreSlim>>(key, keyWatchers));
             }
         }
 
