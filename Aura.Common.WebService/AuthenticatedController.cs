@@ -20,12 +20,11 @@ namespace Aura.Common.WebService
                     authToken = authToken.Substring(7);
                 }
                 var jwtToken = handler.ReadJwtToken(authToken);
-                var authenticatedUser = new AuthenticatedUser(Convert.ToInt32(jwtToken.Claims.FirstOrDefault(x => x.Type == "LoginId")?.Value ?? "-1"),
+                return new AuthenticatedUser(Convert.ToInt32(jwtToken.Claims.FirstOrDefault(x => x.Type == "LoginId")?.Value ?? "-1"),
                     jwtToken.Claims.FirstOrDefault(x => x.Type == "LoginName")?.Value,
                     jwtToken.Claims.Where(x => x.Type == "http://schemas.microsoft.com/ws/2008/06/identity/claims/role").Select(x => Enum.Parse<PortalPermission>(x.Value)),
                     authToken,
                     jwtToken.Claims);
-                return authenticatedUser;
             }
         }
 

@@ -76,7 +76,7 @@ public abstract class BaseCrudManager<TEntitySummary, TCreateRequest, TCreateArg
         PropertyInfo[] properties = args.GetType().GetProperties();
         foreach (var property in properties)
         {
-            if (property.GetCustomAttributes<FromQueryAttribute>(true).ToList().Any())
+            if (property.GetCustomAttributes<FromQueryAttribute>(true).Any())
             {
                 var value = property.GetValue(args);
                 if (value != null)
