@@ -75,7 +75,7 @@ public static class DbContextExtensions
     /// </summary>
     public static async Task<bool> ExecuteInTransactionAsync(this DbContext db, Func<Task> func, ILogger logger)
     {
-        var ret = false;
+        var committed = false;
         // The retrying execution strategy only accepts user transactions when they are started
         // inside its delegate, which is why the transaction is begun here.
         await db.Database.CreateExecutionStrategy().ExecuteAsync(async () =>
@@ -88,7 +88,7 @@ public static class DbContextExtensions
 
                 await transaction.CommitAsync();
                 
-                ret = true;
+                committed = true;
             }
             catch (Exception ex)
             {
@@ -97,7 +97,7 @@ public static class DbContextExtensions
 
         });
 
-        return ret;
+        return committed;
     }
 
     /// <summary>
@@ -257,17 +257,17 @@ SELECT COUNT(*) FROM information_schema.routines
 WHERE ROUTINE_SCHEMA = @database
   AND ROUTINE_NAME = @sprocName";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
         
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "sprocName";
-        param2.Value = sprocName;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var sprocNameParam = command.CreateParameter();
+        sprocNameParam.ParameterName = "sprocName";
+        sprocNameParam.Value = sprocName;
+        sprocNameParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(sprocNameParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -296,17 +296,17 @@ WHERE
 TABLE_SCHEMA = @database 
 AND TABLE_NAME = @view";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
     
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "view";
-        param2.Value = view;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var viewParam = command.CreateParameter();
+        viewParam.ParameterName = "view";
+        viewParam.Value = view;
+        viewParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(viewParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -334,17 +334,17 @@ WHERE
 TABLE_SCHEMA = @database 
 AND TABLE_NAME = @table";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
     
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -389,23 +389,23 @@ TABLE_SCHEMA = @database
 AND TABLE_NAME = @table 
 AND COLUMN_NAME = @column";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
 
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -439,23 +439,23 @@ TABLE_SCHEMA = @database
 AND TABLE_NAME = @table 
 AND COLUMN_NAME = @column";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
 
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -469,19 +469,19 @@ AND COLUMN_NAME = @column";
             return Convert.ToInt32(count);
         }
         
-        if( result is ulong ucount)
+        if( result is ulong countUlong)
         {
-            return Convert.ToInt32(ucount);
+            return Convert.ToInt32(countUlong);
         }
         
-        if( result is int count2)
+        if( result is int countInt)
         {
-            return Convert.ToInt32(count2);
+            return Convert.ToInt32(countInt);
         }
         
-        if( result is uint ucount2)
+        if( result is uint countUint)
         {
-            return Convert.ToInt32(ucount2);
+            return Convert.ToInt32(countUint);
         }
 
         // Also reached when CHARACTER_MAXIMUM_LENGTH is NULL, as for non-text columns.
@@ -500,23 +500,23 @@ TABLE_SCHEMA = @database
 AND TABLE_NAME = @table 
 AND COLUMN_NAME = @column";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
 
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -546,23 +546,23 @@ AND TABLE_NAME = @table
 AND COLUMN_NAME = @column
 AND IS_NULLABLE = 'YES'";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
     
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -593,17 +593,17 @@ WHERE CONSTRAINT_SCHEMA = @database
   AND CONSTRAINT_NAME = @constraint
   AND CONSTRAINT_TYPE = 'CHECK'";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
         
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "constraint";
-        param2.Value = constraint;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var constraintParam = command.CreateParameter();
+        constraintParam.ParameterName = "constraint";
+        constraintParam.Value = constraint;
+        constraintParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(constraintParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -636,23 +636,23 @@ WHERE CONSTRAINT_SCHEMA = @database
 AND TABLE_NAME = @table
 AND CONSTRAINT_NAME = @constraint";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
         
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
         
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "constraint";
-        param3.Value = constraint;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var constraintParam = command.CreateParameter();
+        constraintParam.ParameterName = "constraint";
+        constraintParam.Value = constraint;
+        constraintParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(constraintParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -681,23 +681,23 @@ AND CONSTRAINT_NAME = @constraint";
         command.CommandText = @"SELECT COUNT(*) FROM information_schema.STATISTICS
 WHERE table_schema = @database AND table_name = @table AND index_name = @index";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
         
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
         
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "index";
-        param3.Value = index;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var indexParam = command.CreateParameter();
+        indexParam.ParameterName = "index";
+        indexParam.Value = index;
+        indexParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(indexParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -724,23 +724,23 @@ SELECT COLLATION_NAME
 FROM INFORMATION_SCHEMA.COLUMNS
 WHERE TABLE_SCHEMA = @database AND TABLE_NAME = @table AND COLUMN_NAME = @column;";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
 
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
@@ -770,23 +770,23 @@ WHERE TABLE_SCHEMA = @database
     AND COLUMN_NAME = @column
     AND EXTRA like '%auto_increment%';";
         
-        var param1 = command.CreateParameter();
-        param1.ParameterName = "database";
-        param1.Value = database;
-        param1.DbType = DbType.AnsiString;
-        command.Parameters.Add(param1);
+        var databaseParam = command.CreateParameter();
+        databaseParam.ParameterName = "database";
+        databaseParam.Value = database;
+        databaseParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(databaseParam);
 
-        var param2 = command.CreateParameter();
-        param2.ParameterName = "table";
-        param2.Value = table;
-        param2.DbType = DbType.AnsiString;
-        command.Parameters.Add(param2);
+        var tableParam = command.CreateParameter();
+        tableParam.ParameterName = "table";
+        tableParam.Value = table;
+        tableParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(tableParam);
 
-        var param3 = command.CreateParameter();
-        param3.ParameterName = "column";
-        param3.Value = column;
-        param3.DbType = DbType.AnsiString;
-        command.Parameters.Add(param3);
+        var columnParam = command.CreateParameter();
+        columnParam.ParameterName = "column";
+        columnParam.Value = column;
+        columnParam.DbType = DbType.AnsiString;
+        command.Parameters.Add(columnParam);
         
         if (connection.State != ConnectionState.Open)
         {
