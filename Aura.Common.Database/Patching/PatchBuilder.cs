@@ -636,7 +636,7 @@ public class PatchBuilder<TEntity, TRequestModel>
         foreach (var kvp in propertiesToUpdate)
         {
             var key = kvp.Key;
-            object? val = kvp.Value;
+            object? value = kvp.Value;
 
             // Check if the property exists on the type, otherwise throw ArgumentException
             if (!entityProperties.TryGetValue(key, out var prop) || !prop.CanWrite)
@@ -645,8 +645,6 @@ public class PatchBuilder<TEntity, TRequestModel>
                     $"'{key}' is not a valid, writable property on type '{typeof(TEntity).Name}'."
                 );
             }
-
-            object? value = val;
 
             // A fresh parameter per property keeps each SetProperty lambda self-contained.
             var entityParameter = Expression.Parameter(typeof(TEntity), "g");
