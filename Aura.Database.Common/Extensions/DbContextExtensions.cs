@@ -131,12 +131,12 @@ public static class DbContextExtensions
             return false;
         }
 
-        var sqltScript = new StringBuilder();
+        var sqlScript = new StringBuilder();
         // Names are wrapped in backticks but not escaped. columnDefinition is inserted as raw SQL.
-        sqltScript.AppendLine($"ALTER TABLE `{database}`.`{table}`");
-        sqltScript.AppendLine($"ADD COLUMN `{column}` {columnDefinition};");
+        sqlScript.AppendLine($"ALTER TABLE `{database}`.`{table}`");
+        sqlScript.AppendLine($"ADD COLUMN `{column}` {columnDefinition};");
 
-        await db.ExecuteSqlAsync(sqltScript.ToString(), logger);
+        await db.ExecuteSqlAsync(sqlScript.ToString(), logger);
 
         return true;
     }
@@ -1206,11 +1206,11 @@ ADD UNIQUE INDEX UK_{table}_Name (Name);", logger);
             return false;
         }
 
-        var sqltScript = new StringBuilder();
-        sqltScript.AppendLine($"ALTER TABLE `{database}`.`{table}`");
-        sqltScript.AppendLine($"MODIFY COLUMN `{column}` {columnDefinition};");
+        var sqlScript = new StringBuilder();
+        sqlScript.AppendLine($"ALTER TABLE `{database}`.`{table}`");
+        sqlScript.AppendLine($"MODIFY COLUMN `{column}` {columnDefinition};");
 
-        await db.ExecuteSqlAsync(sqltScript.ToString(), logger);
+        await db.ExecuteSqlAsync(sqlScript.ToString(), logger);
 
         return true;
     }
@@ -1266,11 +1266,11 @@ ADD UNIQUE INDEX UK_{table}_Name (Name);", logger);
                       AND PARTITION_NAME IS NOT NULL
                     ORDER BY PARTITION_ORDINAL_POSITION;";
 
-            var param = command.CreateParameter();
-            param.ParameterName = "tableName";
-            param.Value = tableName;
-            param.DbType = DbType.AnsiString;
-            command.Parameters.Add(param);
+            var tableNameParam = command.CreateParameter();
+            tableNameParam.ParameterName = "tableName";
+            tableNameParam.Value = tableName;
+            tableNameParam.DbType = DbType.AnsiString;
+            command.Parameters.Add(tableNameParam);
 
             await using var reader = await command.ExecuteReaderAsync();
 

@@ -478,29 +478,29 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
     private Expression<Func<SetPropertyCalls<TEntity>, SetPropertyCalls<TEntity>>> CreateMultiUpdateExpression(
         Dictionary<string, object?> propertiesToUpdate)
     {
-        var sParam = Expression.Parameter(typeof(SetPropertyCalls<TEntity>), "s");
-        Expression bodyExpr = sParam;
+        var setPropertyCallsParam = Expression.Parameter(typeof(SetPropertyCalls<TEntity>), "s");
+        Expression bodyExpr = setPropertyCallsParam;
 
         var (propertyMap, setPropertyMethod) = _entityCache.Get(typeof(TEntity));
         foreach (var kvp in propertiesToUpdate)
         {
-            string sourceProperty = kvp.Key;
+            string propertyName = kvp.Key;
             object? valueToSet = kvp.Value;
 
             // Keys here are entity names after mapping or forcing, so lookup runs against the
             // entity's property map, not the request model's.
-            if (!propertyMap.TryGetValue(sourceProperty, out PropertyInfo? prop) || !prop.CanWrite)
+            if (!propertyMap.TryGetValue(propertyName, out PropertyInfo? prop) || !prop.CanWrite)
             {
                 throw new ArgumentException(
-                    $"'{sourceProperty}' is not a valid, writable property on type '{typeof(TEntity).Name}'.");
+                    $"'{propertyName}' is not a valid, writable property on type '{typeof(TEntity).Name}'.");
             }
 
 
             object? value = valueToSet;
 
-            var gParam = Expression.Parameter(typeof(TEntity), "g");
-            var propExpr = Expression.Property(gParam, prop.Name);
-            var propertySelector = Expression.Lambda(propExpr, gParam);
+            var entityParam = Expression.Parameter(typeof(TEntity), "g");
+            var propExpr = Expression.Property(entityParam, prop.Name);
+            var propertySelector = Expression.Lambda(propExpr, entityParam);
 
             if (value == null)
             {
@@ -510,7 +510,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
                 if (!isNullable && prop.PropertyType.IsValueType)
                 {
                     throw new InvalidOperationException(
-                        $"Cannot assign null to non-nullable property '{sourceProperty}' of type '{prop.PropertyType.Name}'.");
+                        $"Cannot assign null to non-nullable property '{propertyName}' of type '{prop.PropertyType.Name}'.");
                 }
             }
 
@@ -541,7 +541,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
                 }
             }
 
-            var valueSelector = Expression.Lambda(valueExpr, gParam);
+            var valueSelector = Expression.Lambda(valueExpr, entityParam);
             // SetProperty is generic in the property type, so it is closed over the exact declared
             // type, including Nullable<T>, to match both selector lambdas.
             var genericSetProp = setPropertyMethod.MakeGenericMethod(prop.PropertyType);
@@ -554,7 +554,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
         // The finished lambda has the shape s => s.SetProperty(g => g.A, g => a).SetProperty(g =>
         // g.B, g => b), one chained call per entry, which lets ExecuteUpdateAsync update every
         // column in a single statement.
-        var finalExpr = Expression.Lambda<Func<SetPropertyCalls<TEntity>, SetPropertyCalls<TEntity>>>(bodyExpr, sParam);
+        var finalExpr = Expression.Lambda<Func<SetPropertyCalls<TEntity>, SetPropertyCalls<TEntity>>>(bodyExpr, setPropertyCallsParam);
         return finalExpr;
     }
 

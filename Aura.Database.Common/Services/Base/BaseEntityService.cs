@@ -52,9 +52,9 @@ namespace Aura.Database.Common.Services.Base
 		{
 			// The name is copied only when both the entity and the request implement IName.
 			// Otherwise the entity is left untouched.
-			if (item is IName nameRequest && request is IName)
+			if (item is IName namedItem && request is IName)
 			{
-				nameRequest.Name = ((IName)request).Name;
+				namedItem.Name = ((IName)request).Name;
 			}
 
 			return Task.CompletedTask;
