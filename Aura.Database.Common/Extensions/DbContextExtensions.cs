@@ -561,7 +561,7 @@ AND COLUMN_NAME = @column";
 
         if (result is int countInt)
         {
-            return Convert.ToInt32(countInt);
+            return countInt;
         }
 
         if (result is uint countUint)

@@ -485,7 +485,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
         foreach (var kvp in propertiesToUpdate)
         {
             string propertyName = kvp.Key;
-            object? valueToSet = kvp.Value;
+            object? value = kvp.Value;
 
             // Keys here are entity names after mapping or forcing, so lookup runs against the
             // entity's property map, not the request model's.
@@ -495,8 +495,6 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
                     $"'{propertyName}' is not a valid, writable property on type '{typeof(TEntity).Name}'.");
             }
 
-
-            object? value = valueToSet;
 
             var entityParam = Expression.Parameter(typeof(TEntity), "g");
             var propExpr = Expression.Property(entityParam, prop.Name);
@@ -554,8 +552,7 @@ public class PatchBuilder<TEntity, TRequestModel> where TEntity : class
         // The finished lambda has the shape s => s.SetProperty(g => g.A, g => a).SetProperty(g =>
         // g.B, g => b), one chained call per entry, which lets ExecuteUpdateAsync update every
         // column in a single statement.
-        var finalExpr = Expression.Lambda<Func<SetPropertyCalls<TEntity>, SetPropertyCalls<TEntity>>>(bodyExpr, setPropertyCallsParam);
-        return finalExpr;
+        return Expression.Lambda<Func<SetPropertyCalls<TEntity>, SetPropertyCalls<TEntity>>>(bodyExpr, setPropertyCallsParam);
     }
 
 

@@ -52,9 +52,9 @@ namespace Aura.Database.Common.Services.Base
 		{
 			// The name is copied only when both the entity and the request implement IName.
 			// Otherwise the entity is left untouched.
-			if (item is IName namedItem && request is IName)
+			if (item is IName namedItem && request is IName namedRequest)
 			{
-				namedItem.Name = ((IName)request).Name;
+				namedItem.Name = namedRequest.Name;
 			}
 
 			return Task.CompletedTask;
@@ -583,10 +583,8 @@ namespace Aura.Database.Common.Services.Base
 		{
 			// When Id has no value, the query is unfiltered. ListAsync relies on this to return
 			// every row.
-			var query = _readOnlyDbContext.Set<TEntity>()
+			return _readOnlyDbContext.Set<TEntity>()
 				.WhereIf(args.Id.HasValue, x => x.Id == args.Id);
-
-			return query;
 		}
 
 		/// <summary>
@@ -596,9 +594,7 @@ namespace Aura.Database.Common.Services.Base
 		/// <returns></returns>
 		protected virtual IQueryable<TEntity> ConfigureSetQuery(int id)
 		{
-			var query = _writeDbContext.Set<TEntity>().Where(x => x.Id == id);
-
-			return query;
+			return _writeDbContext.Set<TEntity>().Where(x => x.Id == id);
 		}
 
 		protected virtual async Task<TListResponse> GetListResponseAsync(TListArgs args, TReadOnlyDbContext dbContext)
@@ -621,13 +617,11 @@ namespace Aura.Database.Common.Services.Base
 				list.Add(MapEntityToEntitySummary(item, args));
 			}
 
-			var response = new TListResponse()
+			return new TListResponse()
 			{
 				Pagination = results.Pagination,
 				Items = list
 			};
-
-			return response;
 		}
 
 		/// <summary>
