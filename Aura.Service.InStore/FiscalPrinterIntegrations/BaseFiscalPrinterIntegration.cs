@@ -54,29 +54,29 @@ public abstract class BaseFiscalPrinterIntegration
 
         // Zero delivery charge is treated as "not sent" and derived from the totals. Example:
         // total 105.00, line items 100.00 gives 5.00 delivery.
-        var d = request.Basket.DeliveryChargeIncludingTaxes;
-        if (d == 0) {
+        var deliveryCharge = request.Basket.DeliveryChargeIncludingTaxes;
+        if (deliveryCharge == 0) {
             // Items are flattened with their children, so child line totals count toward the sum
             // too.
-            d = request.Basket.TotalIncludingTaxes - items.Sum(x => x.TotalIncludingTaxes);
+            deliveryCharge = request.Basket.TotalIncludingTaxes - items.Sum(x => x.TotalIncludingTaxes);
         }
         
 
 
         // Differences of 0.02 or less are treated as rounding and not sent as a delivery charge.
         // The request is changed in place, after RequestData was serialized.
-        if (d > 0.02M)
+        if (deliveryCharge > 0.02M)
         {
-            request.Basket.DeliveryChargeIncludingTaxes = d;
+            request.Basket.DeliveryChargeIncludingTaxes = deliveryCharge;
         }
 
         var totalDiscount = request.Basket.Discount.GetValueOrDefault() + GetDiscountsForLineItems(request.Basket.LineItems);
         // A negative difference means the lines add up to more than the basket total. It becomes a
         // basket discount only when no basket or line discount exists, so an existing discount is
         // never counted twice.
-        if (totalDiscount == 0 && d < 0M)
+        if (totalDiscount == 0 && deliveryCharge < 0M)
         {
-            request.Basket.Discount = -d;
+            request.Basket.Discount = -deliveryCharge;
         }
 
 
@@ -105,13 +105,13 @@ public abstract class BaseFiscalPrinterIntegration
     /// </summary>
     protected List<LineItem> GetLineItems(IEnumerable<LineItem>? lineItems)
     {
-        List<LineItem> itms = [];
+        List<LineItem> items = [];
         foreach (var item in lineItems.OrEmptyIfNull())
         {
-            itms.Add(item);
-            itms.AddRange(GetLineItems(item.Children));
+            items.Add(item);
+            items.AddRange(GetLineItems(item.Children));
         }
-        return itms;
+        return items;
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ public abstract class BaseFiscalPrinterIntegration
         // once.
         FiscalPrinterDb.Invoice? invoice = await fiscalPrinterDb.Invoices.OrderByDescending(x => x.Id).FirstOrDefaultAsync(x => x.InvoiceNumber == request.InvoiceNumber);
 
-        FiscalPrinterDb.CreditNote creditnote = new()
+        FiscalPrinterDb.CreditNote creditNote = new()
         {
             InvoiceId = invoice?.Id ?? 0,
             SubmittedAt = DateTime.UtcNow,
@@ -149,11 +149,11 @@ public abstract class BaseFiscalPrinterIntegration
             RequestData = JsonSerializer.Serialize(request),
             SyncRequired = true
         };
-        await fiscalPrinterDb.CreditNotes.AddAsync(creditnote);
+        await fiscalPrinterDb.CreditNotes.AddAsync(creditNote);
 
         if (invoice is null)
         {
-            creditnote.ErrorMessage = $"Invoice number {request.InvoiceNumber} was not found";
+            creditNote.ErrorMessage = $"Invoice number {request.InvoiceNumber} was not found";
             await fiscalPrinterDb.SaveChangesAsync();
             logger.LogError("Received update request at store id {storeId} for invoice number {invoiceNumber} which could not be found. {@request}", storeId, request.InvoiceNumber, request);
             // The error goes back in ReferenceFields rather than as an exception, and the partner
@@ -163,7 +163,7 @@ public abstract class BaseFiscalPrinterIntegration
 
         await fiscalPrinterDb.SaveChangesAsync();
 
-        UpdateInvoiceOnFiscalPrinterResponse response = await OnUpdateInvoiceOnFiscalPrinterAsync(creditnote, invoice, request);
+        UpdateInvoiceOnFiscalPrinterResponse response = await OnUpdateInvoiceOnFiscalPrinterAsync(creditNote, invoice, request);
         await fiscalPrinterDb.SaveChangesAsync();
         return response;
     }
