@@ -31,7 +31,7 @@ public class ZambiaChrilanIntegration(
         (Invoice invoice, CreateInvoiceOnFiscalPrinterRequest request)
     {
         // Sent as the request rate; fixed at 1 here.
-        var sf = 1;
+        var rate = 1;
         var apiKey = await settingsDb.GetFiscalPrinterSettingAsync("ApiKey");
         var baseUrl = await settingsDb.GetFiscalPrinterSettingAsync("BaseUrl");
         var qrCodeBlockSizeStr = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBlockSize");
@@ -63,7 +63,7 @@ public class ZambiaChrilanIntegration(
         // only the refund fields.
         var providerRequest = new InvoiceRouteRequest
         {
-            rate = sf,
+            rate = rate,
             user = request.EmployeeCode ?? "AUTOMATED",
             auditNumber = invoice.Id.ToString(),
             tpin = request.CustomerTaxPIN ?? "",
