@@ -34,12 +34,12 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
     protected override async Task<CreateInvoiceOnFiscalPrinterResponse> OnCreateInvoiceOnFiscalPrinterAsync(Invoice invoice, CreateInvoiceOnFiscalPrinterRequest request) {
 
       var baseUrl = await settingsDb.GetFiscalPrinterSettingAsync("BaseUrl");
-      var QrCodeL = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBlockSize");
+      var qrCodeBlockSizeStr = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBlockSize");
       // The QR size settings fall back to 7 and 6 when they are missing. A value that is present
       // but not a number throws here, before anything is posted.
-      var blockSize = Convert.ToInt32(QrCodeL ?? "7" );
-      var QrCodeB = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBorderBlockCount");
-      var borderBlockCount = Convert.ToInt32(QrCodeB ?? "6");
+      var blockSize = Convert.ToInt32(qrCodeBlockSizeStr ?? "7" );
+      var qrCodeBorderBlockCountStr = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBorderBlockCount");
+      var borderBlockCount = Convert.ToInt32(qrCodeBorderBlockCountStr ?? "6");
 
       // Post invoice
       var webApiClient = new WebApiClient(baseUrl, logger);
@@ -119,7 +119,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       await AddResponseDataAsync(invoice.Id, "qrCodeUrl", response.response.data[0].qrCodeUrl);
       // The QR image is returned as Base64 PNG-style bytes from the stream, with the URL text
       // alongside it.
-      var ms = Aura.Common.QrCode.QrCode.Create(response.response.data[0].qrCodeUrl, blockSize, borderBlockCount);
+      var qrCodeImage = Aura.Common.QrCode.QrCode.Create(response.response.data[0].qrCodeUrl, blockSize, borderBlockCount);
 
       return new CreateInvoiceOnFiscalPrinterResponse {
         MustPrintSlip = true,
@@ -127,7 +127,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
           new QrCode {
             Label = "QR Code",
             Text = response.response.data[0].qrCodeUrl,
-            Value = Convert.ToBase64String(ms.ToArray())
+            Value = Convert.ToBase64String(qrCodeImage.ToArray())
           }
         },
         ReferenceFields = referenceFields
@@ -140,16 +140,16 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       // The credit note reads the same settings and falls back to the same defaults as the invoice
       // path.
       var baseUrl = await settingsDb.GetFiscalPrinterSettingAsync("BaseUrl");
-      var QrCodeL = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBlockSize");
-      var blockSize = Convert.ToInt32(QrCodeL ?? "7");
-      var QrCodeB = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBorderBlockCount");
-      var borderBlockCount = Convert.ToInt32(QrCodeB ?? "6");
+      var qrCodeBlockSizeStr = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBlockSize");
+      var blockSize = Convert.ToInt32(qrCodeBlockSizeStr ?? "7");
+      var qrCodeBorderBlockCountStr = await settingsDb.GetFiscalPrinterSettingAsync("QrCodeBorderBlockCount");
+      var borderBlockCount = Convert.ToInt32(qrCodeBorderBlockCountStr ?? "6");
 
       // Post credit note
       var webApiClient = new WebApiClient(baseUrl, logger);
       // The credit note is sent with the original invoice's number, customer and sale date, and
       // with lines from the credit note's own basket.
-      var invoiceRequest = new OrderRequest {
+      var creditNoteRequest = new OrderRequest {
         auraInvoiceNo = invoice.InvoiceNumber ?? invoice.Id.ToString(),
         custTpin = request.CustomerTaxPIN,
         customerName = request.CustomerName,
@@ -163,9 +163,9 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
           totalPriceIncludingTaxes = x.TotalIncludingTaxes,
         }).ToArray()
       };
-      creditNote.ProviderRequest = JsonSerializer.Serialize(invoiceRequest);
+      creditNote.ProviderRequest = JsonSerializer.Serialize(creditNoteRequest);
       await fiscalPrinterDb.SaveChangesAsync();
-      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoiceCreditNote/ordercreditnote", invoiceRequest, null);
+      var response = await webApiClient.PostAsync<OrderRequest, OrderResponse>("api/ZRAInvoiceCreditNote/ordercreditnote", creditNoteRequest, null);
 
       if (response == null) {
         await UpdateCreditNoteStatusAsync(creditNote, FiscalPrinterInvoiceStatus.Error, null, "No response to request");
@@ -206,7 +206,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
       await AddResponseDataAsync(invoice.Id, "sdcId", response.response.data[0].sdcId, referenceFields, "SDC ID");
       await AddResponseDataAsync(invoice.Id, "mrcNo", response.response.data[0].mrcNo, referenceFields, "MRC No");
       await AddResponseDataAsync(invoice.Id, "qrCodeUrl", response.response.data[0].qrCodeUrl);
-      var ms = Aura.Common.QrCode.QrCode.Create(response.response.data[0].qrCodeUrl, blockSize, borderBlockCount);
+      var qrCodeImage = Aura.Common.QrCode.QrCode.Create(response.response.data[0].qrCodeUrl, blockSize, borderBlockCount);
 
       return new UpdateInvoiceOnFiscalPrinterResponse {
         MustPrintSlip = true,
@@ -214,7 +214,7 @@ namespace Aura.Service.InStore.FiscalPrinterIntegrations.Zambia_ZenriMex {
           new QrCode {
             Label = "QR Code",
             Text = response.response.data[0].qrCodeUrl,
-            Value = Convert.ToBase64String(ms.ToArray())
+            Value = Convert.ToBase64String(qrCodeImage.ToArray())
           }
         },
         ReferenceFields = referenceFields
