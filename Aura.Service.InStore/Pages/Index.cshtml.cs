@@ -42,8 +42,8 @@ namespace Aura.Service.InStore.Pages
                 .ToDictionaryAsync(x => x.Key, x => x.Value);
 
             //getting payment methods
-            var paymentMethods = await _dbContext.PaymentSettings.Select(x => x.Id).ToListAsync();
-            PaymentMethods = paymentMethods.Select(x => (PaymentMethod)x);
+            var paymentMethodIds = await _dbContext.PaymentSettings.Select(x => x.Id).ToListAsync();
+            PaymentMethods = paymentMethodIds.Select(x => (PaymentMethod)x);
         }
     }
 }
