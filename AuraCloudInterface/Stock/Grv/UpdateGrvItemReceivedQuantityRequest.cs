@@ -35,7 +35,7 @@ public record UpdateGrvItemReceivedQuantityRequest(decimal ReceivedQuantity, str
         builder.Append(ReceivedQuantity.ToString());
         builder.Append(", Notes = ");
         // A null Notes adds nothing after the equals sign.
-        builder.Append((object?) Notes);
+        builder.Append(Notes);
         return true;
     }
 

@@ -58,8 +58,8 @@ public record UpdateStockItemDiscardRequest
         builder.Append(", BulkQuantity = ");
         builder.Append(BulkQuantity.ToString());
         builder.Append(", Notes = ");
-        // The cast selects the object overload; a null Notes adds nothing.
-        builder.Append((object?) Notes);
+        // A null Notes adds nothing.
+        builder.Append(Notes);
         return true;
     }
 
