@@ -60,7 +60,7 @@ public class PaymentManager
                 token);
 
             // Cleanup payment methods that are no longer resent
-            foreach (Aura.Manager.InStore.SettingsDb.PaymentSetting setting in this.settingsDb.PaymentSettings)
+            foreach (PaymentSetting setting in this.settingsDb.PaymentSettings)
             {
                 if (!response.PaymentMethodConfiguration.Keys.Contains((PaymentMethod)setting.Id))
                     this.settingsDb.PaymentSettings.Remove(setting);
@@ -112,7 +112,7 @@ public class PaymentManager
         string storeId,
         string requestReference,
         int stepNumber,
-        AuraCloudInterface.Payments.AddPaymentStepRequest request)
+        AddPaymentStepRequest request)
     {
         logger.LogDebug(
             "Adding payment step {stepNumber} to payment with request reference {requestReference} for store id {storeId}. Step data is {@request}",
@@ -207,7 +207,7 @@ public class PaymentManager
                 HttpStatusCode.Conflict,
                 $"A payment with request reference `{requestReference}` already exists at store {storeId} with payment id {existingPayment.PaymentTransactionReference}");
 
-        var methodConfiguration = await this.settingsDb.GetPaymentConfigurationAsync((IntegrationInterface.Payments.PaymentMethod)request.PaymentMethod);
+        var methodConfiguration = await this.settingsDb.GetPaymentConfigurationAsync(request.PaymentMethod);
         if (methodConfiguration == null)
             throw new ApiException(
                 HttpStatusCode.Unauthorized,
@@ -250,7 +250,7 @@ public class PaymentManager
         {
             await this.paymentsDb.AddAsync(paymentTransaction);
             await this.paymentsDb.SaveChangesAsync();
-            var earlyStep = new Aura.Manager.InStore.PaymentMethods.PaymentsDb.PaymentTransactionStep
+            var earlyStep = new PaymentTransactionStep
             {
                 PaymentTransactionId = paymentTransaction.Id,
                 PaymentMethodStepId = step.Id

@@ -173,7 +173,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             if (transactionId < 0)
                 transactionId += 100000;  // Wrap around so we fit within a signed int.
 
-            var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(Convert.ToInt32(transactionId));
+            var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(transactionId);
             if (paymentTransaction is null)
             {
                 logger.LogWarning("Payment transaction at store id {storeId} with ID {transactionId} not found for eSocketPOS transaction response {@transaction}", storeId, transaction.TransactionId, transaction);

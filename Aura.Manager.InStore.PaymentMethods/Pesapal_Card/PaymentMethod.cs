@@ -93,7 +93,7 @@ public class Manager : BasePaymentMethod
                         {
                             siteid = storeId,
                             sequenceno = transaction.Id.ToString(),
-                            @operator = transaction.LoginName ?? null
+                            @operator = transaction.LoginName
                         }
                     }
                 };

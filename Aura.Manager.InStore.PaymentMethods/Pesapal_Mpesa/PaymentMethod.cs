@@ -110,7 +110,7 @@ public class Manager : BasePaymentMethod
                         {
                             siteid = storeId,
                             sequenceno = transaction.Id.ToString(),
-                            @operator = transaction.LoginName ?? null
+                            @operator = transaction.LoginName
                         }
                     }
                 };
@@ -201,7 +201,7 @@ public class Manager : BasePaymentMethod
                     {
                         siteid = storeId,
                         sequenceno = payment.Id.ToString(),
-                        @operator = payment.LoginName ?? null
+                        @operator = payment.LoginName
                     }
                 }
             };
