@@ -319,7 +319,6 @@ namespace Aura.Manager.Instore.PaymentMethods
                         var pollResult = await paymentLongPollManager.Poll(payment.Id, timeout ?? 15000);
                         if (pollResult.ResultAvailable)
                         {
-                            var status = pollResult.Result;
                             // The result is cleared so the next query waits again instead of
                             // returning straight away on the old signal.
                             paymentLongPollManager.ClearResult(payment.Id);

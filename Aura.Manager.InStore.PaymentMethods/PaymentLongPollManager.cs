@@ -53,11 +53,10 @@ public class PaymentLongPollManager
     /// </summary>
     public async Task<PollResult<int, PaymentStatus>> Poll(int key, int? timeoutms = 15000)
     {
-        SemaphoreSlim watcher = null;
         if (results.TryGetValue(key, out var result))
             return new PollResult<int, PaymentStatus>(key, result);
         var watcherList = watchers.GetOrAdd(key, x => new ConcurrentBag<SemaphoreSlim>());
-        watcher = new SemaphoreSlim(0);
+        var watcher = new SemaphoreSlim(0);
         watcherList.Add(watcher);
         // Looked up again now that the watcher is in the bag: a SetResult that ran between the
         // first lookup and the Add found no watcher to release.

@@ -161,7 +161,6 @@ public class PaymentsContext : DbContext, IReadWriteDbContext
             );
 
             """, logger, true);
-        await Task.CompletedTask;
         logger.LogInformation("Initialization of {databaseContext} completed", GetType().Name);
     }
 
