@@ -9,7 +9,6 @@ using IntegrationInterface.Payments;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using PayTransaction = Aura.Manager.InStore.PaymentMethods.PaymentsDb.PaymentTransaction;
 
 namespace Aura.Manager.Instore.PaymentMethods.Pesapal_Card;
 
@@ -32,7 +31,7 @@ public class Manager : BasePaymentMethod
     /// Only steps 1 and 2 are accepted. Step 2 just returns the stored status, and step 1 queues
     /// the gateway request and returns at once.
     /// </summary>
-    protected override async Task<PaymentStepStatus> OnHandlePaymentStepAsync(PayTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId)
+    protected override async Task<PaymentStepStatus> OnHandlePaymentStepAsync(PaymentTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId)
     {
         if (currentStepNumber != 1 && currentStepNumber != 2)
         {

@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using PayTransaction = Aura.Manager.InStore.PaymentMethods.PaymentsDb.PaymentTransaction;
 
 namespace Aura.Manager.Instore.PaymentMethods.Pesapal_Mpesa;
 
@@ -29,7 +28,7 @@ public class Manager : BasePaymentMethod
 
     public override IntegrationInterface.Payments.PaymentMethod Method => IntegrationInterface.Payments.PaymentMethod.PesaPal_MPESA;
 
-    protected override async Task<PaymentStepStatus> OnHandlePaymentStepAsync(PayTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId)
+    protected override async Task<PaymentStepStatus> OnHandlePaymentStepAsync(PaymentTransaction payment, int currentStepNumber, PaymentTransactionStep currentStep, WorkflowStep workflowStep, AddPaymentStepRequest request, string storeId)
     {
         // Only steps 1 and 2 exist for this method. Any other number is rejected before anything
         // is written.
@@ -169,7 +168,7 @@ public class Manager : BasePaymentMethod
     /// A status query on a Pending payment sends the request to the gateway again, using method
     /// "mpesa_till", before the base status handling runs.
     /// </summary>
-    protected override async Task<PaymentStepStatus> OnQueryPaymentStatusAsync(PayTransaction payment, PaymentTransactionStep currentStep, WorkflowStep workflowStep, int? timeout, string storeId)
+    protected override async Task<PaymentStepStatus> OnQueryPaymentStatusAsync(PaymentTransaction payment, PaymentTransactionStep currentStep, WorkflowStep workflowStep, int? timeout, string storeId)
     {
         //if the payment status is pending, we need to query the payment status from the payment gateway
         if (payment.PaymentStatusId == (int)PaymentStatus.Pending)
