@@ -141,14 +141,14 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
                 return;
             }
 
-            var ns = new XmlSerializerNamespaces();
-            ns.Add("Esp", "http://www.mosaicsoftware.com/Postilion/eSocket.POS/");
-            var ser = new XmlSerializer(typeof(Interface));
+            var namespaces = new XmlSerializerNamespaces();
+            namespaces.Add("Esp", "http://www.mosaicsoftware.com/Postilion/eSocket.POS/");
+            var serializer = new XmlSerializer(typeof(Interface));
             using var stream = new MemoryStream
             {
                 Position = 0
             };
-            ser.Serialize(stream, command, ns);
+            serializer.Serialize(stream, command, namespaces);
 
             var commandData = stream.ToArray();
             _logger.LogDebug("Sending command to eSocketPOS: {Command}", Encoding.UTF8.GetString(commandData));
@@ -271,31 +271,31 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             // for the next receive.
             if (msgLength + msgOffset + lengthOffset > bufferOffset) return null;
             msgOffset += lengthOffset;
-            var endTag = Convert.ToInt32(msgOffset + msgLength);
+            var msgEnd = Convert.ToInt32(msgOffset + msgLength);
 
-            var responseData = Encoding.UTF8.GetString(buffer[msgOffset..endTag]);
+            var responseData = Encoding.UTF8.GetString(buffer[msgOffset..msgEnd]);
 
             // Only the length is logged: the frame may carry the full card number and track data.
             _logger.LogInformation("Received response of {Length} bytes from eSocketPOS", msgLength);
-            var ser = new XmlSerializer(typeof(Interface));
-            var response = ser.Deserialize(new StringReader(responseData)) as Interface;
+            var serializer = new XmlSerializer(typeof(Interface));
+            var response = serializer.Deserialize(new StringReader(responseData)) as Interface;
 
-            byte[] tempBuff;
+            byte[] newBuffer;
             // Leftover bytes belong to the next frame and are moved to the front of a fresh
             // buffer, at least BUFFER_SIZE long.
             if (msgLength + msgOffset < bufferOffset)
             {
-                var remaining = bufferOffset - endTag;
-                tempBuff = new byte[Math.Max(BUFFER_SIZE, remaining)];
-                Array.Copy(buffer, endTag, tempBuff, 0, remaining);
+                var remaining = bufferOffset - msgEnd;
+                newBuffer = new byte[Math.Max(BUFFER_SIZE, remaining)];
+                Array.Copy(buffer, msgEnd, newBuffer, 0, remaining);
                 bufferOffset = remaining;
             }
             else
             {
-                tempBuff = new byte[BUFFER_SIZE];
+                newBuffer = new byte[BUFFER_SIZE];
                 bufferOffset = 0;
             }
-            buffer = tempBuff;
+            buffer = newBuffer;
 
             return response;
         }
