@@ -387,8 +387,8 @@ namespace Aura.Manager.Instore.PaymentMethods
                 // payment with the same reference. An older event with the same reference is
                 // recorded again and counted again.
                 var threshold = DateTime.UtcNow.AddDays(-1);
-                var existingTransaction = await paymentsDb.PaymentTransactionEvents.FirstOrDefaultAsync(x => x.PaymentTransactionId == payment.Id && x.PaymentMethodTransactionReference == externalReference && x.Timestamp > threshold);
-                if (existingTransaction != null)
+                var existingEvent = await paymentsDb.PaymentTransactionEvents.FirstOrDefaultAsync(x => x.PaymentTransactionId == payment.Id && x.PaymentMethodTransactionReference == externalReference && x.Timestamp > threshold);
+                if (existingEvent != null)
                 {
                     logger.LogWarning(
                         "Received payment event with pre-existing reference {externalReference} for payment id {paymentId} with extra data {extraData} at store id {storeId}. The event will be ignored as it is assumed to be a duplicate.",
@@ -396,7 +396,7 @@ namespace Aura.Manager.Instore.PaymentMethods
                     return await GetPaymentStepStatusAsync(payment);
                 }
             }
-            PaymentTransactionEvent paymentLine = new()
+            PaymentTransactionEvent paymentEvent = new()
             {
                 PaymentTransactionId = payment.Id,
                 Timestamp = DateTime.UtcNow,
@@ -406,7 +406,7 @@ namespace Aura.Manager.Instore.PaymentMethods
                 PayerDetails = payerDetails,
                 ExtraData = extraData
             };
-            await paymentsDb.PaymentTransactionEvents.AddAsync(paymentLine);
+            await paymentsDb.PaymentTransactionEvents.AddAsync(paymentEvent);
             // Amounts accumulate across events. For example, with 20.00 requested, events of 12.00
             // and 8.00 give 20.00 and complete the payment.
             payment.AmountReceived = payment.AmountReceived == null ? amountReceived : (payment.AmountReceived + amountReceived);
@@ -441,7 +441,7 @@ namespace Aura.Manager.Instore.PaymentMethods
         /// </summary>
         internal virtual async Task<PaymentStepStatus> RecordUnsuccessfulPaymentEventAsync(PaymentTransaction payment, string externalReference, string payerDetails, string extraData, string failureReason, bool completePayment)
         {
-            PaymentTransactionEvent paymentLine = new()
+            PaymentTransactionEvent paymentEvent = new()
             {
                 PaymentTransactionId = payment.Id,
                 Timestamp = DateTime.UtcNow,
@@ -451,7 +451,7 @@ namespace Aura.Manager.Instore.PaymentMethods
                 ExtraData = extraData,
                 FailureReason = failureReason
             };
-            await paymentsDb.PaymentTransactionEvents.AddAsync(paymentLine);
+            await paymentsDb.PaymentTransactionEvents.AddAsync(paymentEvent);
             await paymentsDb.SaveChangesAsync();
             await RequireSyncAsync(payment);
             if (completePayment)
