@@ -169,11 +169,11 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
             // The pinpad transaction id is the payment id offset by 100000; subtracting it
             // recovers the PaymentTransaction key, e.g. "100042" maps to 42. Ids below 100000 are
             // used as they stand. Convert.ToInt32 throws on a non-numeric id.
-            int transactionId = Convert.ToInt32(transaction.TransactionId) - 100000;
-            if (transactionId < 0)
-                transactionId += 100000;  // Wrap around so we fit within a signed int.
+            int paymentId = Convert.ToInt32(transaction.TransactionId) - 100000;
+            if (paymentId < 0)
+                paymentId += 100000;  // Wrap around so we fit within a signed int.
 
-            var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(transactionId);
+            var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(paymentId);
             if (paymentTransaction is null)
             {
                 logger.LogWarning("Payment transaction at store id {storeId} with ID {transactionId} not found for eSocketPOS transaction response {@transaction}", storeId, transaction.TransactionId, transaction);
@@ -268,15 +268,15 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
 
                 // Same offset rule as for transaction responses: the error's id minus 100000 gives
                 // the PaymentTransaction key, and ids below 100000 are kept unchanged.
-                int transactionId = error.TransactionId - 100000;
-                if (transactionId < 0)
-                    transactionId += 100000;  // Wrap around so we fit within a signed int.
+                int paymentId = error.TransactionId - 100000;
+                if (paymentId < 0)
+                    paymentId += 100000;  // Wrap around so we fit within a signed int.
 
                 // Make sure we have a PaymentTransaction with the right ID.
-                var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(transactionId);
+                var paymentTransaction = await paymentsDb.PaymentTransactions.FindAsync(paymentId);
                 if (paymentTransaction is null)
                 {
-                    logger.LogWarning("Payment transaction at store id {storeId} with ID {transactionId} not found for eSocketPOS error response {@error}", storeId, transactionId, error);
+                    logger.LogWarning("Payment transaction at store id {storeId} with ID {transactionId} not found for eSocketPOS error response {@error}", storeId, paymentId, error);
                     return;
                 }
 
@@ -285,7 +285,7 @@ namespace Aura.Manager.Instore.PaymentMethods.EftCorp
                 currentStep!.OutputData = JsonSerializer.Serialize(error);
                 // For errors the reference is the recovered payment id, since there is no
                 // retrieval reference number.
-                paymentTransaction.PaymentMethodTransactionReference = transactionId.ToString();
+                paymentTransaction.PaymentMethodTransactionReference = paymentId.ToString();
                 paymentTransaction.ExtraData = currentStep.OutputData;
                 await paymentsDb.SaveChangesAsync();
 
