@@ -67,10 +67,10 @@ public class PaymentManager
             }
 
             // Insert new payment methods
-            foreach (var config in response.PaymentMethodConfiguration)
+            foreach (var methodConfig in response.PaymentMethodConfiguration)
             {
-                await this.settingsDb.UpdatePaymentConfigurationData(config.Key, config.Value);
-                var method = this.paymentMethodFactory.CreatePaymentMethod(config.Key, this.http);
+                await this.settingsDb.UpdatePaymentConfigurationData(methodConfig.Key, methodConfig.Value);
+                var method = this.paymentMethodFactory.CreatePaymentMethod(methodConfig.Key, this.http);
                 if (method != null)
                 {
                     await method.InitializeAsync();
@@ -126,14 +126,14 @@ public class PaymentManager
             throw new ApiException(HttpStatusCode.NotFound);
 
         // Fetch the configured method so we can find the step that they are requesting to execute 
-        var method = await this.settingsDb.GetPaymentConfigurationAsync((PaymentMethod)payment.PaymentMethodId);
-        if (method == null)
+        var methodConfiguration = await this.settingsDb.GetPaymentConfigurationAsync((PaymentMethod)payment.PaymentMethodId);
+        if (methodConfiguration == null)
             throw new ApiException(HttpStatusCode.Unauthorized, $"Payment method {(PaymentMethod)payment.PaymentMethodId} is not available");
 
         // Create the correct payment method
         BasePaymentMethod paymentMethod = this.paymentMethodFactory.CreatePaymentMethod((PaymentMethod)payment.PaymentMethodId, this.http);
 
-        var step = method.WorkflowSteps[stepNumber];
+        var step = methodConfiguration.WorkflowSteps[stepNumber];
 
         // Bit of a hack but if this is just a query request then skip adding the step and return the
         // result of the query instead
@@ -250,14 +250,14 @@ public class PaymentManager
         {
             await this.paymentsDb.AddAsync(paymentTransaction);
             await this.paymentsDb.SaveChangesAsync();
-            var earlyStep = new PaymentTransactionStep
+            var firstStep = new PaymentTransactionStep
             {
                 PaymentTransactionId = paymentTransaction.Id,
                 PaymentMethodStepId = step.Id
             };
-            await this.paymentsDb.AddAsync(earlyStep);
+            await this.paymentsDb.AddAsync(firstStep);
             await this.paymentsDb.SaveChangesAsync();
-            paymentTransaction.CurrentPaymentTransactionStepId = earlyStep.Id;
+            paymentTransaction.CurrentPaymentTransactionStepId = firstStep.Id;
             await this.paymentsDb.SaveChangesAsync();
 
             var response = new CreatePaymentTransactionResponse
