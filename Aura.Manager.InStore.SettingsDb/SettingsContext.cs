@@ -61,7 +61,6 @@ CREATE TABLE IF NOT EXISTS PaymentSetting(Id INTEGER PRIMARY KEY AUTOINCREMENT, 
 CREATE TABLE IF NOT EXISTS FiscalPrinterSetting(Key VARCHAR(50) PRIMARY KEY, Value TEXT);
 ", logger, true);
         
-        await Task.CompletedTask;
         logger.LogInformation("Initialization of {databaseContext} completed", this.GetType().Name);
     }
 
