@@ -36,7 +36,6 @@ namespace Aura.Invoicing.Shared.Db
             await this.AddColumnAsync(DatabaseName, "Invoice", "WaiterLoginId", "BIGINT DEFAULT NULL", logger);
             // The foreign key ties WaiterLoginId to EmployeeLogin.Id in the same database.
             await this.AddConstraintAsync(DatabaseName, "Invoice", "FK_Invoice_WaiterLoginId", "WaiterLoginId", DatabaseName, "EmployeeLogin", "Id", logger);
-            await Task.CompletedTask;
 
             logger.LogInformation("Initialization of {databaseContext} completed", this.GetType().Name);
         }
